@@ -1,0 +1,8 @@
+namespace BelleNo;
+
+/// <summary>
+/// Named like the namespace, so references inside it need the type qualified.
+/// </summary>
+public class BelleNo
+{
+}

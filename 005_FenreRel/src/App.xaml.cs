@@ -1,0 +1,17 @@
+using FenreRel.Controls;
+using FenreRel.Helper_Classes;
+using FenreRel.Views;
+using Microsoft.Maui.Controls;
+namespace FenreRel
+{
+    public partial class App : Application
+    {
+        public App(MainViewModel vm)
+        {
+            // Loads the merged colour and style resources before the shell needs them.
+            InitializeComponent();
+
+            MainPage = new AppShell(vm); // AppShell
+         }
+    }
+}
