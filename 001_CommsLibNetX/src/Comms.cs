@@ -44,12 +44,16 @@ namespace CommsLibNetX
         {
             None,
             Serial,
-            TCP
+            TCP,
+            CommsHalfDuplex = Serial
         }
         public enum TimeoutPolicy
         {
             LinearBackOff,
-            None
+            None,
+            GUIINTERRUPT,
+            OK_on_CharTimeout,
+            TOOnTimePerByte
         }
         public enum Errors
         {
@@ -61,12 +65,18 @@ namespace CommsLibNetX
             InvalidOperation,
             NoResponse,
             QFull,
-            Success
+            Success,
+            NoError = Success,
+            Unknown
         }
         public enum PacketFormat
         {
             Binary,
-            ASCII
+            ASCII,
+            DXMMode = ASCII,
+            HEX,
+            Modbus,
+            Asynchronous
         }
 
         public enum ConnectionAction

@@ -191,7 +191,7 @@ namespace SnapSignalDev
 
 
         /// <summary>
-        /// Reading modbus holding registers.  No async version.
+        /// Reading modbus holding registers.
         /// </summary>
         /// <param name="slaveID">The slave unit identifier.</param>
         /// <param name="startAddr">The starting address of the register block.</param>
@@ -221,6 +221,22 @@ namespace SnapSignalDev
             // Returned whether or not the send succeeded, since the send result is not checked;
             // callers must validate the reply themselves.
             return msg.RXMessageBin;
+        }
+
+        /// <summary>
+        /// Reading modbus holding registers on a task.
+        /// </summary>
+        public Task<List<byte>> ReadModbusHoldingRegsAsync(int slaveID, int startAddr, byte numRegs)
+        {
+            return Task.Run(() => ReadModbusHoldingRegs(slaveID, startAddr, numRegs));
+        }
+
+        /// <summary>
+        /// Modbus function 16 - write holding registers on a task.
+        /// </summary>
+        public Task<string> WriteModbusHoldingRegsAsync(int slaveID, int startAddr, byte numRegs, List<byte> byteData)
+        {
+            return Task.Run(() => WriteModbusHoldingRegs(slaveID, startAddr, numRegs, byteData));
         }
 
         /// <summary>
