@@ -9,7 +9,7 @@ public partial class AllParams
     /// Builds one fresh row per item. Bindings resolve by property name against the item at
     /// runtime, so renaming those properties breaks them without a build error.
     /// </summary>
-    private static View LoadDataTemplate()
+    private static View LoadTextEditorTemplate()
     {
         var row = new HorizontalStackLayout
         {

@@ -12,7 +12,7 @@ namespace FenreRel
         /// against the row's BindingContext, so renaming a bound property breaks the row silently
         /// at runtime.
         /// </summary>
-        private static object LoadSingleValueParamTemplate()
+        private static object LoadComboTemplate()
         {
             MyGrid grid = new MyGrid();
             grid.RowDefinitions = new RowDefinitionCollection(new RowDefinition(GridLength.Auto));

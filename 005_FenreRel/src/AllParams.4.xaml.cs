@@ -1,18 +1,14 @@
-using Sentry;
-
-using FenreRel.Services;
 using Microsoft.Maui.Layouts;
-using WinRT;
 
 namespace FenreRel;
 
 public partial class AllParams : ContentPage{
-	private static readonly DataTemplate ParamRowTemplate = new DataTemplate(CreateParamRow);
+	private static readonly DataTemplate ParamRowTemplate = new DataTemplate(LoadLabelTemplate);
 
 	/// <summary>
 	/// Called once per row. Bindings resolve by property name against that row's item.
 	/// </summary>
-	private static View CreateParamRow(){
+	private static View LoadLabelTemplate(){
 		var row = new HorizontalStackLayout{
 			Margin = new Thickness(10, 1, 1, 1),
 			Spacing = 10,

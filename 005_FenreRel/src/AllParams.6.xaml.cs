@@ -1,15 +1,8 @@
-using FenreRel.Controls;
-
 namespace FenreRel;
 
 public partial class AllParams : ContentPage
 {
-    public AllParams()
-    {
-        InitializeComponent();
-    }
-
-    private static DataTemplate CreateGroupHeaderTemplate()
+    private static DataTemplate LoadGroupHeaderTemplate()
     {
         return new DataTemplate(() =>
         {

@@ -43,7 +43,7 @@ namespace FenreRel
 
             listViewGroupHeaderStyle.SetValue(global::Telerik.Maui.Controls.Compatibility.DataControls.ItemStyle.BackgroundColorProperty, Colors.Transparent);
             this.Resources.Add("ListViewGroupHeaderStyle", listViewGroupHeaderStyle);
-            DataTemplate _listViewGroupHeaderTemplate = new DataTemplate(LoadListViewGroupHeaderTemplate);
+            DataTemplate _listViewGroupHeaderTemplate = LoadGroupHeaderTemplate();
             this.Resources.Add("ListViewGroupHeaderTemplate", _listViewGroupHeaderTemplate);
 
             var backButtonBehavior = new BackButtonBehavior { IsVisible = false, IsEnabled = false };
@@ -84,7 +84,7 @@ namespace FenreRel
             listViewAllParams.SetValue(global::Telerik.Maui.Controls.RadCollectionView.ItemTemplateProperty, AllParamsPageTempSel);
             listViewAllParams.SetValue(global::Telerik.Maui.Controls.RadCollectionView.ItemsLayoutProperty, new global::Telerik.Maui.Controls.CollectionView.CollectionViewGridLayout());
             listViewAllParams.GroupDescriptors.Add(new global::Telerik.Maui.Controls.Data.PropertyGroupDescriptor { PropertyName = "GroupName" });
-            listViewAllParams.SetValue(global::Telerik.Maui.Controls.RadCollectionView.GroupHeaderTemplateProperty, new DataTemplate(LoadGroupHeaderTemplate));
+            listViewAllParams.SetValue(global::Telerik.Maui.Controls.RadCollectionView.GroupHeaderTemplateProperty, LoadGroupHeaderTemplate());
             pageGrid.Children.Add(listViewAllParams);
 
             var backLayout = new HorizontalStackLayout { HorizontalOptions = LayoutOptions.Start };

@@ -1,6 +1,4 @@
-using FenreRel.Controls;
-using FenreRel.Helper_Classes;
-using FenreRel.Views;
+using FenreRel.ViewModels;
 using Microsoft.Maui.Controls;
 namespace FenreRel
 {

@@ -1,4 +1,3 @@
-using LiquidXmlObjects.SnapConfigFile;
 using System.Reflection.Metadata;
 using System.Runtime.CompilerServices;
 
