@@ -662,10 +662,80 @@ namespace PelveRa
 
     public class Bootload
     {
+        FenreRel.MainModel _theModel;
+        FenreRel.ViewModels.MainViewModel _mainViewModel;
+        FenreRel.BootLoadVM _bootLoadVM;
 
-        public Bootload()
+        /// <summary>
+        /// The chip of the device last asked for its part number.
+        /// </summary>
+        public BootLoaderInformation CurrentBootloader { get; private set; } = new BootLoaderInformation();
+
+        public Bootload(FenreRel.MainModel mod, FenreRel.ViewModels.MainViewModel mainViewModel, FenreRel.BootLoadVM bootLoadVM)
         {
+            _theModel = mod;
+            _mainViewModel = mainViewModel;
+            _bootLoadVM = bootLoadVM;
         }
-    
+
+        public bool BannerBus_ReadSignatureWithRestart(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, out int partNum, bool restart)
+        {
+            partNum = 0;
+            return false;
+        }
+
+        public bool BannerBus_GetHexFileNumberAndVersion(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, out string version, bool restart)
+        {
+            version = "";
+            return false;
+        }
+
+        public List<byte> BannerBus_ReadEntireHex(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, bool restart)
+        {
+            return new List<byte>();
+        }
+
+        public bool BannerBus_WriteHex(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, List<byte> image, bool restart)
+        {
+            return false;
+        }
+
+        public bool BannerBus_GetEEPROMNumberAndVersion(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, out string version, bool restart)
+        {
+            version = "";
+            return false;
+        }
+
+        public bool BannerBus_ReadEntireEEPROM(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, out List<byte> image, bool restart)
+        {
+            image = new List<byte>();
+            return false;
+        }
+
+        public bool BannerBus_WriteEEPROM(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, List<byte> image, bool restart)
+        {
+            return false;
+        }
+
+        public string GetHexNumberAndVersionFromFile(List<byte> image)
+        {
+            return "";
+        }
+
+        public bool GetEEPROMNumberAndVersionFromFile(out string version, List<byte> image)
+        {
+            version = "";
+            return false;
+        }
+
+        public int GetNumPacketsWriteHexFileSize(int fileSize)
+        {
+            return fileSize;
+        }
+
+        public int GetNumPacketsWriteEEPROMFileSize(int fileSize)
+        {
+            return fileSize;
+        }
     }
 }
