@@ -3,6 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Globalization;
 using System.Xml.Linq;
+using System.IO.Ports;
+using System.Text;
+using CommsLibNetX;
+using FenreRel;
+using FenreRel.ViewModels;
 namespace PelveRa
 {
 // README!!!! This file must be in sync with the XML file (given in parameter on construction of the object)
@@ -660,82 +665,255 @@ namespace PelveRa
 
     }
 
+    /// <summary>
+    /// Boot loads the device over the Extended Banner Bus on the app's Comms: its part number picks the chip
+    /// from the list shipped with the app, whose block size and ranges drive the block reads and writes of
+    /// the firmware (app memory) and the EEPROM (aux NVM).
+    /// </summary>
     public class Bootload
     {
-        FenreRel.MainModel _theModel;
-        FenreRel.ViewModels.MainViewModel _mainViewModel;
-        FenreRel.BootLoadVM _bootLoadVM;
+        /// <summary>
+        /// The chip list shipped with the app, beside the program.
+        /// </summary>
+        public static readonly string ChipFile = Path.Combine(AppContext.BaseDirectory, "bootloaders.xml");
+
+        XMLToBootLoaders _chips;
+        MainViewModel _mainViewModel;
+        BootLoadVM _bootLoadVM;
 
         /// <summary>
-        /// The chip of the device last asked for its part number.
+        /// The chip of the device last asked for its part number; no chip (part number 0) when the list lacks it.
         /// </summary>
         public BootLoaderInformation CurrentBootloader { get; private set; } = new BootLoaderInformation();
 
-        public Bootload(FenreRel.MainModel mod, FenreRel.ViewModels.MainViewModel mainViewModel, FenreRel.BootLoadVM bootLoadVM)
+        public Bootload(MainModel mod, MainViewModel mainViewModel, BootLoadVM bootLoadVM)
         {
-            _theModel = mod;
             _mainViewModel = mainViewModel;
             _bootLoadVM = bootLoadVM;
+            _chips = new XMLToBootLoaders(ChipFile);
+            if (_chips.ExceptionsCaughtOnLoad != null)
+            {
+                mainViewModel.CommsIfc.AddToCommsBuffer("Chip list: " + _chips.ExceptionsCaughtOnLoad.Message);
+            }
         }
 
-        public bool BannerBus_ReadSignatureWithRestart(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, out int partNum, bool restart)
+        /// <summary>
+        /// Reads the part number and leaves the device in its boot program.
+        /// </summary>
+        public bool BannerBus_ReadSignatureWithRestart(Comms comms, string commPort, string baudRate, Parity parity, out int partNum, bool restart)
         {
-            partNum = 0;
-            return false;
+            bool found = StartBoot(comms, commPort, baudRate, parity, out partNum, restart);
+            comms.DisposeConnection();
+            return found;
         }
 
-        public bool BannerBus_GetHexFileNumberAndVersion(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, out string version, bool restart)
+        public bool BannerBus_GetHexFileNumberAndVersion(Comms comms, string commPort, string baudRate, Parity parity, out string version, bool restart)
         {
-            version = "";
-            return false;
+            return GetVersion(comms, commPort, baudRate, parity, out version, restart, false);
         }
 
-        public List<byte> BannerBus_ReadEntireHex(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, bool restart)
+        /// <summary>
+        /// The whole firmware, FirmwareSize bytes from MinFWAddress; empty when the read failed.
+        /// </summary>
+        public List<byte> BannerBus_ReadEntireHex(Comms comms, string commPort, string baudRate, Parity parity, bool restart)
         {
-            return new List<byte>();
+            List<byte> image = StartBoot(comms, commPort, baudRate, parity, out int partNum, restart) ? ReadBlocks(comms, ExtendedBannerBus.Commands.ReadAppMem, CurrentBootloader.FirmwareSize) : null;
+            EndBoot(comms);
+            return image ?? new List<byte>();
         }
 
-        public bool BannerBus_WriteHex(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, List<byte> image, bool restart)
+        public bool BannerBus_WriteHex(Comms comms, string commPort, string baudRate, Parity parity, List<byte> image, bool restart)
         {
-            return false;
+            bool success = StartBoot(comms, commPort, baudRate, parity, out int partNum, restart) && WriteBlocks(comms, ExtendedBannerBus.Commands.WriteAppMem, image);
+            EndBoot(comms);
+            return success;
         }
 
-        public bool BannerBus_GetEEPROMNumberAndVersion(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, out string version, bool restart)
+        public bool BannerBus_GetEEPROMNumberAndVersion(Comms comms, string commPort, string baudRate, Parity parity, out string version, bool restart)
         {
-            version = "";
-            return false;
+            return GetVersion(comms, commPort, baudRate, parity, out version, restart, true);
         }
 
-        public bool BannerBus_ReadEntireEEPROM(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, out List<byte> image, bool restart)
+        /// <summary>
+        /// The whole EEPROM, EEPSize bytes from MinEEPAddress.
+        /// </summary>
+        public bool BannerBus_ReadEntireEEPROM(Comms comms, string commPort, string baudRate, Parity parity, out List<byte> image, bool restart)
         {
-            image = new List<byte>();
-            return false;
+            image = StartBoot(comms, commPort, baudRate, parity, out int partNum, restart) ? ReadBlocks(comms, ExtendedBannerBus.Commands.ReadAuxNVM, CurrentBootloader.EEPSize) : null;
+            EndBoot(comms);
+            return image != null;
         }
 
-        public bool BannerBus_WriteEEPROM(CommsLibNetX.Comms comms, string commPort, string baudRate, System.IO.Ports.Parity parity, List<byte> image, bool restart)
+        public bool BannerBus_WriteEEPROM(Comms comms, string commPort, string baudRate, Parity parity, List<byte> image, bool restart)
         {
-            return false;
+            bool success = StartBoot(comms, commPort, baudRate, parity, out int partNum, restart) && WriteBlocks(comms, ExtendedBannerBus.Commands.WriteAuxNVM, image);
+            EndBoot(comms);
+            return success;
         }
 
         public string GetHexNumberAndVersionFromFile(List<byte> image)
         {
-            return "";
+            return Version(image.Skip(CurrentBootloader.HexVersionBlock * CurrentBootloader.Blocksize).Take(CurrentBootloader.Blocksize).ToList(),
+                           CurrentBootloader.HexVersionIndex, CurrentBootloader.HexVersionFormat);
         }
 
+        /// <summary>
+        /// False when the image ends before the version.
+        /// </summary>
         public bool GetEEPROMNumberAndVersionFromFile(out string version, List<byte> image)
         {
-            version = "";
-            return false;
+            int start = CurrentBootloader.EEPROMVersionBlock * CurrentBootloader.Blocksize;
+            version = Version(image.Skip(start).Take(CurrentBootloader.Blocksize).ToList(), CurrentBootloader.EEPROMVersionIndex, CurrentBootloader.EEPROMVersionFormat);
+            return image.Count > start + CurrentBootloader.EEPROMVersionIndex;
         }
 
+        /// <summary>
+        /// The size rounded up to whole blocks.
+        /// </summary>
         public int GetNumPacketsWriteHexFileSize(int fileSize)
         {
-            return fileSize;
+            return (fileSize + CurrentBootloader.Blocksize - 1) / CurrentBootloader.Blocksize * CurrentBootloader.Blocksize;
         }
 
         public int GetNumPacketsWriteEEPROMFileSize(int fileSize)
         {
-            return fileSize;
+            return GetNumPacketsWriteHexFileSize(fileSize);
+        }
+
+        /// <summary>
+        /// Sets up the line, jumps into the boot program when restart is given and reads the part number,
+        /// which picks CurrentBootloader. True when the list holds the chip.
+        /// </summary>
+        bool StartBoot(Comms comms, string commPort, string baudRate, Parity parity, out int partNum, bool restart)
+        {
+            partNum = 0;
+            new ExtendedBannerBus(comms).ConfigureComms(0, commPort, 3, int.Parse(baudRate), new List<int> { 1000 }, parity, new CancellationToken());
+            if (restart)
+            {
+                Exchange(comms, ExtendedBannerBus.Commands.AppJumpToBootProg, new List<byte>());
+            }
+            List<byte> chipID = Exchange(comms, ExtendedBannerBus.Commands.ReadChipID, new List<byte>());
+            if (chipID != null && chipID.Count == 4)
+            {
+                partNum = BitConverter.ToInt32(chipID.ToArray(), 0);
+            }
+            CurrentBootloader = (_chips.BootLoaders != null && _chips.BootLoaders.TryGetValue(partNum, out BootLoaderInformation chip)) ? chip : new BootLoaderInformation();
+            return CurrentBootloader.PartNumber != 0;
+        }
+
+        /// <summary>
+        /// Leaves the boot program and closes the line.
+        /// </summary>
+        void EndBoot(Comms comms)
+        {
+            Exchange(comms, ExtendedBannerBus.Commands.ExitBootProgram, new List<byte>());
+            comms.DisposeConnection();
+        }
+
+        /// <summary>
+        /// Reads the block that holds the firmware's or the EEPROM's version and shows the version from it.
+        /// </summary>
+        bool GetVersion(Comms comms, string commPort, string baudRate, Parity parity, out string version, bool restart, bool eeprom)
+        {
+            version = "";
+            List<byte> block = null;
+            if (StartBoot(comms, commPort, baudRate, parity, out int partNum, restart))
+            {
+                BootLoaderInformation chip = CurrentBootloader;
+                block = eeprom ? Exchange(comms, ExtendedBannerBus.Commands.ReadAuxNVM, BlockNumber(chip.EEPROMVersionBlock))
+                               : Exchange(comms, ExtendedBannerBus.Commands.ReadAppMem, BlockNumber(chip.HexVersionBlock));
+                if (block != null)
+                {
+                    version = eeprom ? Version(block, chip.EEPROMVersionIndex, chip.EEPROMVersionFormat) : Version(block, chip.HexVersionIndex, chip.HexVersionFormat);
+                }
+            }
+            EndBoot(comms);
+            return block != null;
+        }
+
+        /// <summary>
+        /// ascii: the text at index up to a 0 byte; bin: 4 bytes shown as a.b.c.d.
+        /// </summary>
+        static string Version(List<byte> block, int index, VersionFormat format)
+        {
+            if (format == VersionFormat.ascii)
+            {
+                return Encoding.ASCII.GetString(block.Skip(index).TakeWhile(b => b != 0).ToArray());
+            }
+            return string.Join(".", block.Skip(index).Take(4));
+        }
+
+        /// <summary>
+        /// Reads the blocks that hold size bytes; null when a block did not come back.
+        /// </summary>
+        List<byte> ReadBlocks(Comms comms, ExtendedBannerBus.Commands command, int size)
+        {
+            List<byte> image = new List<byte>();
+            int blocks = GetNumPacketsWriteHexFileSize(size) / CurrentBootloader.Blocksize;
+            for (int n = 0; n < blocks; n++)
+            {
+                List<byte> block = Exchange(comms, command, BlockNumber(n));
+                if (block == null)
+                {
+                    return null;
+                }
+                image.AddRange(block);
+                Progress("Reading", n + 1, blocks);
+            }
+            return image;
+        }
+
+        /// <summary>
+        /// Writes the image block by block, the last block filled up with FF.
+        /// </summary>
+        bool WriteBlocks(Comms comms, ExtendedBannerBus.Commands command, List<byte> image)
+        {
+            int size = CurrentBootloader.Blocksize;
+            int blocks = GetNumPacketsWriteHexFileSize(image.Count) / size;
+            for (int n = 0; n < blocks; n++)
+            {
+                List<byte> data = BlockNumber(n);
+                data.AddRange(image.Skip(n * size).Take(size));
+                data.AddRange(Enumerable.Repeat((byte)0xFF, size + 2 - data.Count));
+                if (Exchange(comms, command, data) == null)
+                {
+                    return false;
+                }
+                Progress("Writing", n + 1, blocks);
+            }
+            return true;
+        }
+
+        void Progress(string doing, int done, int blocks)
+        {
+            _bootLoadVM.UpdateBtLoadProgBar(done * 100 / blocks);
+            _bootLoadVM.UpdateBtLoadProgBarLabel(string.Format("{0} block {1} of {2}", doing, done, blocks));
+        }
+
+        /// <summary>
+        /// A block number as sent: 2 bytes, low byte first.
+        /// </summary>
+        static List<byte> BlockNumber(int n)
+        {
+            return new List<byte> { (byte)n, (byte)(n >> 8) };
+        }
+
+        /// <summary>
+        /// Sends one request to the boot program and returns the data of its reply, or null when no good
+        /// reply (whole frame, right checksum) came back.
+        /// </summary>
+        List<byte> Exchange(Comms comms, ExtendedBannerBus.Commands command, List<byte> data)
+        {
+            ExtendedBannerBus msg = new ExtendedBannerBus(comms);
+            msg.TXAddress = ExtendedBannerBus.BootAddress;
+            msg.TXCommand = (byte)command;
+            msg.TXData = data;
+            if (msg.Send(new List<IMessage> { msg }, 5, _mainViewModel.SingleWireChecked) && msg.RXStatus == Comms.Errors.Success
+                && msg.RXMessageBin.Count >= 7 && msg.RXMessageBin.Count == msg.RXDataLength + 7 && msg.RXChecksum.SequenceEqual(msg.RXMessageBin.Skip(msg.RXMessageBin.Count - 2)))
+            {
+                return msg.RXData;
+            }
+            return null;
         }
     }
 }

@@ -46,6 +46,13 @@ namespace FenreRel
 
         public ICommand BackFromBootLoadPageCMD { get; private set; }
 
+        public ICommand LoadedBootLoadPageCMD { get; private set; }
+
+        /// <summary>
+        /// The comms log, refreshed by the traffic timer while the page is up.
+        /// </summary>
+        public List<string> TrafficData => _mainViewModel.CommsIfc.CommsBuffer.ToList();
+
         // Properties
         private MainModel _theModel;
         public MainModel TheModel
@@ -315,6 +322,7 @@ namespace FenreRel
             GetEEVersFromFileCMD = new Command(GetEEVersFromFileCMDImpl);
             WriteEEFileToDevCMD = new Command(WriteEEFileToDevCMDImpl);
             BackFromBootLoadPageCMD = new Command(BackFromBootLoadPageCMDImpl);
+            LoadedBootLoadPageCMD = new Command(() => _mainViewModel.TurnOnTrafficTimer(() => OnPropertyChanged(nameof(TrafficData))));
         }
         #endregion Constructors
 

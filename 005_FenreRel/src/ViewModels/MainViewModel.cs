@@ -25,6 +25,7 @@ public class MainViewModel : INotifyPropertyChanged
     private bool _showConnectButton = true;
     private bool _connectingToDev;
     private bool _showBTLoadProgBar;
+    private IDispatcherTimer _trafficTimer;
 
     public event PropertyChangedEventHandler PropertyChanged;
 
@@ -135,10 +136,23 @@ public class MainViewModel : INotifyPropertyChanged
     }
 
     /// <summary>
+    /// Starts a timer that calls refresh on the UI thread every half second, for the boot-load page's traffic list.
+    /// </summary>
+    public void TurnOnTrafficTimer(Action refresh)
+    {
+        TurnOffTrafficTimer();
+        _trafficTimer = Application.Current.Dispatcher.CreateTimer();
+        _trafficTimer.Interval = TimeSpan.FromMilliseconds(500);
+        _trafficTimer.Tick += (s, e) => refresh();
+        _trafficTimer.Start();
+    }
+
+    /// <summary>
     /// Stops the timer that refreshes the boot-load page's traffic list.
     /// </summary>
     public void TurnOffTrafficTimer()
     {
+        _trafficTimer?.Stop();
     }
 
     private void SetField<T>(ref T field, T value, [CallerMemberName] string name = "")
