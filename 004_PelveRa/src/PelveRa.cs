@@ -702,9 +702,7 @@ namespace PelveRa
         /// </summary>
         public bool BannerBus_ReadSignatureWithRestart(Comms comms, string commPort, string baudRate, Parity parity, out int partNum, bool restart)
         {
-            bool found = StartBoot(comms, commPort, baudRate, parity, out partNum, restart);
-            comms.DisposeConnection();
-            return found;
+            return StartBoot(comms, commPort, baudRate, parity, out partNum, restart);
         }
 
         public bool BannerBus_GetHexFileNumberAndVersion(Comms comms, string commPort, string baudRate, Parity parity, out string version, bool restart)
@@ -801,13 +799,9 @@ namespace PelveRa
             return CurrentBootloader.PartNumber != 0;
         }
 
-        /// <summary>
-        /// Leaves the boot program and closes the line.
-        /// </summary>
         void EndBoot(Comms comms)
         {
             Exchange(comms, ExtendedBannerBus.Commands.ExitBootProgram, new List<byte>());
-            comms.DisposeConnection();
         }
 
         /// <summary>
@@ -900,7 +894,8 @@ namespace PelveRa
 
         /// <summary>
         /// Sends one request to the boot program and returns the data of its reply, or null when no good
-        /// reply (whole frame, right checksum) came back.
+        /// reply (whole frame, right checksum) came back. The line is opened for it and closed after, as
+        /// the library's other buses do.
         /// </summary>
         List<byte> Exchange(Comms comms, ExtendedBannerBus.Commands command, List<byte> data)
         {
@@ -908,12 +903,10 @@ namespace PelveRa
             msg.TXAddress = ExtendedBannerBus.BootAddress;
             msg.TXCommand = (byte)command;
             msg.TXData = data;
-            if (msg.Send(new List<IMessage> { msg }, 5, _mainViewModel.SingleWireChecked) && msg.RXStatus == Comms.Errors.Success
-                && msg.RXMessageBin.Count >= 7 && msg.RXMessageBin.Count == msg.RXDataLength + 7 && msg.RXChecksum.SequenceEqual(msg.RXMessageBin.Skip(msg.RXMessageBin.Count - 2)))
-            {
-                return msg.RXData;
-            }
-            return null;
+            bool success = msg.Send(new List<IMessage> { msg }, 5, _mainViewModel.SingleWireChecked) && msg.RXStatus == Comms.Errors.Success
+                && msg.RXMessageBin.Count >= 7 && msg.RXMessageBin.Count == msg.RXDataLength + 7 && msg.RXChecksum.SequenceEqual(msg.RXMessageBin.Skip(msg.RXMessageBin.Count - 2));
+            comms.DisposeConnection();
+            return success ? msg.RXData : null;
         }
     }
 }
