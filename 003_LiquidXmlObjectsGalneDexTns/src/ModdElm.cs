@@ -14,7 +14,6 @@ namespace LiquidXmlObjects.GalneDex.Tns
   using LiquidTechnologies.XmlObjects.Attribution;
   using LiquidTechnologies.XmlObjects.Runtime;
   
-  using An = global::LiquidXmlObjects.GalneDex.LxAns;
 
   // LxModel - [{"name":"Modd","startType":1,"sType":0,"schemaGrouping":[{"uri":"http://www.zaldefen.com/MODD_v1.0","startType":1,"sType":14,"targetNamespace":true}],"useArrayModel":true}]
   [LxSimpleElementDefinitionAttribute("Modd", "http://www.zaldefen.com/MODD_v1.0", ElementScopeType.Global)]
