@@ -1,0 +1,33 @@
+using System.IO.Ports;
+using CommsLibNetX;
+using SnapSignalDev;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The device driver as its host uses it, against the device stand-in (slave ID 1).
+    /// </summary>
+    [Collection("SerialLine")]
+    public class DeviceDriverTests
+    {
+        [Fact]
+        public async Task DeviceConnectsWritesAndReadsBackRegisters()
+        {
+            Comms comms = new Comms();
+            Device device = new Device(comms);
+            Assert.Equal("Failed", await device.ConnectAsync(0, Parity.None, 1, 19200, 1, "Serial", SerialLineTests.Port, "", 0, 2, false, "", null));
+            Assert.Equal("Success", await device.ConnectAsync(0, Parity.None, 1, 19200, 1, "Serial", SerialLineTests.Port, "", 0, 1, false, "", null));
+
+            Assert.Equal("Success", device.WriteModbusHoldingRegs(1, 300, 2, new List<byte> { 0, 1, 0, 2 }));
+            Assert.Equal(new byte[] { 1, 3, 4, 0, 1, 0, 2 }, device.ReadModbusHoldingRegs(1, 300, 2).Take(7));
+            Assert.Equal("Success", await device.WriteModbusHoldingRegsAsync(1, 302, 1, new List<byte> { 0, 3 }));
+            Assert.Equal("Success", device.WriteModbusHoldingRegsNoResponse(0, 303, 1, new List<byte> { 0, 4 }));
+            List<byte> regs = await device.ReadModbusHoldingRegsAsync(1, 300, 4);
+            comms.DisposeConnection();
+
+            Assert.Equal(new byte[] { 1, 3, 8, 0, 1, 0, 2, 0, 3, 0, 4 }, regs.Take(11));
+            Assert.Contains(device.GetCommsTraffic(), line => line.Contains("Sending: 0103012c0004"));
+        }
+    }
+}
