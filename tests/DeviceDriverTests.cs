@@ -1,6 +1,7 @@
 using System.IO.Ports;
 using CommsLibNetX;
 using SnapSignalDev;
+using Device = SnapSignalDev.Device;
 using Xunit;
 
 namespace Tests
