@@ -10,6 +10,7 @@ internal static class ConsoleServices
     {
         SetDefault(typeof(FilePicker), new ConsoleFilePicker(host));
         SetDefault(typeof(Launcher), new ConsoleLauncher(host));
+        DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new ConsoleFontSizes());
     }
 
     /// <summary>The Essentials classes take their implementation through an internal SetDefault.</summary>
@@ -53,4 +54,18 @@ internal static class ConsoleServices
         public Task<bool> OpenAsync(OpenFileRequest request) => Open(request.File.FullPath);
         public Task<bool> TryOpenAsync(Uri uri) => OpenAsync(uri);
     }
+
+    /// <summary>Named font sizes, in points, for the obsolete Device.GetNamedSize.</summary>
+#pragma warning disable CS0612, CS0618
+    private sealed class ConsoleFontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+    {
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+        {
+            NamedSize.Micro => 10,
+            NamedSize.Small => 12,
+            NamedSize.Large => 18,
+            _ => 14,
+        };
+    }
+#pragma warning restore CS0612, CS0618
 }
