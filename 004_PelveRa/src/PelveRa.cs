@@ -906,7 +906,7 @@ namespace PelveRa
             msg.TXCommand = (byte)command;
             msg.TXData = data;
             bool success = msg.Send(new List<IMessage> { msg }, 5, _mainViewModel.SingleWireChecked) && msg.RXStatus == Comms.Errors.Success
-                && msg.RXMessageBin.Count >= 7 && msg.RXMessageBin.Count == msg.RXDataLength + 7 && msg.RXChecksum.SequenceEqual(msg.RXMessageBin.Skip(msg.RXMessageBin.Count - 2));
+                && msg.RXMessageBin.Count == msg.RXDataLength + 7 && msg.RXChecksum.SequenceEqual(msg.RXMessageBin.Skip(msg.RXMessageBin.Count - 2));
             comms.DisposeConnection();
             return success ? msg.RXData : null;
         }
