@@ -130,7 +130,7 @@ namespace FenreRel
             {//check txstatus and read response
                 if (msg.TXStatus == Comms.Errors.NoError && msg.RXStatus == Comms.Errors.NoError && msg.RXMessageBin.Count >= 5)
                 {
-                    int val = Convert.ToInt32(msg.RXMessageBin);
+                    int val = BitConverter.ToInt32(msg.RXMessageBin.ToArray());
                     // Only codes 0 to 3 are accepted. Any other decoded value leaves the result at
                     // -1, the same as a failed exchange.
                     if (val >= 0 && val <= 3)
@@ -266,9 +266,7 @@ namespace FenreRel
             {//check txstatus and read response
                 if (msg.TXStatus == Comms.Errors.NoError && msg.RXStatus == Comms.Errors.NoError && msg.RXMessageBin.Count >= 5)
                 {
-                    // The word is parsed from the text form of the reply, not from its bytes.
-                    // ushort.Parse throws if that text is not a decimal number from 0 to 65535.
-                    retval = ushort.Parse(msg.RXMessage);
+                    retval = (ushort)BitConverter.ToInt32(msg.RXMessageBin.ToArray());
                     return true;
                 }
             }
