@@ -1,3 +1,4 @@
+using System.IO.Ports;
 using FenreRel;
 using FenreRel.ViewModels;
 using MauiHost;
@@ -32,6 +33,24 @@ namespace Tests
         {
             Tap("[Submit]");
             Assert.True(_host.WaitFor(() => _host.CurrentPage is TopLevelPage));
+        }
+
+        /// <summary>Writes holding registers of the device stand-in from the test, through the app's Utils.</summary>
+        private void Regs(uint addr, params ushort[] values) =>
+            Assert.True(Utils.WriteModbus(VM.CommsIfc, SerialLineTests.Port, "19200", Parity.None, addr, (byte)values.Length, 1,
+                                          values.SelectMany(v => new[] { (byte)(v >> 8), (byte)v }).ToList(), false));
+
+        private int Reg(uint addr)
+        {
+            var reply = Utils.ReadModbus(VM.CommsIfc, SerialLineTests.Port, "19200", Parity.None, addr, 1, 1, false);
+            return reply[3] << 8 | reply[4];
+        }
+
+        /// <summary>Taps a button of the config or all-params page and waits until the page is no longer busy.</summary>
+        private void TapAndWait(string text)
+        {
+            Tap(text);
+            Assert.True(_host.WaitFor(() => VM.ShowReadButton, 15000), text);
         }
 
         [Fact]
@@ -85,6 +104,97 @@ namespace Tests
                 Tap("[Back]");
                 Assert.True(_host.WaitFor(() => _host.CurrentPage is TopLevelPage), page.Name);
             }
+            Assert.Empty(_host.Dispatcher.Errors);
+        }
+
+        [Fact]
+        public void ConfigPageListsReadsWritesCheckedEntriesAndResets()
+        {
+            Connect();
+            Regs(40001, 1, 5, 3);
+            Tap("tplIbtnSetup");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is ConfigPage && VM.ConfigData.Count == 4));
+            Assert.Equal(new[] { "Output Mode", "Brightness", "Flash Rate", "Serial Number" }, VM.ConfigData.Select(i => i.Name));
+            TapAndWait("[Read]");
+            Assert.Equal(new[] { "Steady", "5", "3", "0" }, VM.ConfigData.Select(i => i.Value));
+
+            _host.Execute($"pick {Line("pick [Steady]")} 2");
+            _host.Execute($"set {Line("Brightness") + 1} 55");
+            _host.Execute($"set {Line("Flash Rate") + 1} 21");
+            TapAndWait("[Write]");
+            Assert.Equal(new[] { "Flash", "55", "3", "0" }, VM.ConfigData.Select(i => i.Value));
+            Assert.Equal(new[] { 2, 55, 3 }, new[] { Reg(40001), Reg(40002), Reg(40003) });
+            _host.Execute($"set {Line("Brightness") + 1} bright");
+            TapAndWait("[Write]");
+            Assert.Equal("55", VM.ConfigData[1].Value);
+            Assert.Contains(VM.CommsIfc.CommsBuffer, l => l.Contains("Brightness \"bright\" is not a number"));
+
+            Tap("[Factory Reset]");
+            var busy = _host.Render();
+            Assert.Contains(busy, l => l.Contains("busy..."));
+            Assert.Contains(busy, l => l.Contains("[Read] (disabled)"));
+            Assert.True(_host.WaitFor(() => VM.ShowReadButton, 15000));
+            Assert.Equal(0, Reg(40002));
+
+            Tap("[Adv Details]");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is AllParams));
+            Tap("[Disconnect]");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is ConnectDlg));
+            Assert.Empty(_host.Dispatcher.Errors);
+        }
+
+        [Fact]
+        public void AllParamsGroupsShowsScaledBitAndTextValuesAndWritesChangedRows()
+        {
+            Connect();
+            Regs(40101, 2, 2);
+            Regs(40201, 215, 40, 1, 2);
+            Tap("tplIbtnAllParams");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is AllParams));
+            var texts = _host.Dispatcher.Invoke(() => _host.CurrentPage.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text).ToList());
+            var order = new[] { "Outputs", "Light 1", "Colour", "Analog", "Temperature" }.Select(t => texts.IndexOf(t)).ToList();
+            Assert.Equal(order.Order(), order);
+            Assert.DoesNotContain(-1, order);
+            TapAndWait("[Read]");
+            Assert.Equal(new[] { "Off", "On", "Red", "21.5", "20", "65538" }, VM.AllParamsData.Select(r => r.Value));
+
+            _host.Execute($"pick {Line("pick [Off]")} 1");
+            _host.Execute($"set {Line("Level") + 1} 30");
+            _host.Dispatcher.Invoke(() => VM.AllParamsData[3].Value = "99");
+            TapAndWait("[Write]");
+            Assert.Equal(new[] { 3, 215, 60 }, new[] { Reg(40101), Reg(40201), Reg(40202) });
+            Assert.Equal(new[] { "On", "On", "Red", "21.5", "30", "65538" }, VM.AllParamsData.Select(r => r.Value));
+            Assert.Empty(_host.Dispatcher.Errors);
+        }
+
+        [Fact]
+        public void DemoPagePollsTheTableAndIndicatorsOnceAndUntilStopped()
+        {
+            Connect();
+            Regs(40101, 1);
+            Regs(40201, 100, 10, 0, 5);
+            Tap("tplIbtnDemo");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is TableDemoPage));
+            Assert.Contains(_host.Render(), l => l.Contains("[Stop Polling] (disabled)"));
+            Tap("[Poll Once]");
+            Assert.True(_host.WaitFor(() => VM.TableData[0].Value != null));
+            Assert.Equal(new[] { "10", "5", "5" }, VM.TableData.Select(r => r.Value));
+            Assert.Equal(new[] { Colors.Green, Colors.Gray }, VM.IndData.Select(i => ((SolidColorBrush)i.FillColor).Color));
+
+            Tap("[Start Polling]");
+            var polling = _host.Render();
+            Assert.Contains(polling, l => l.Contains("[Start Polling] (disabled)"));
+            Assert.DoesNotContain(polling, l => l.Contains("[Poll Once]") || l.Contains("[Stop Polling] (disabled)"));
+            var table = VM.TableData;
+            Assert.True(_host.WaitFor(() => VM.TableData != table));
+            table = VM.TableData;
+            Assert.True(_host.WaitFor(() => VM.TableData != table));
+            Tap("[Stop Polling]");
+            Thread.Sleep(1500);
+            table = VM.TableData;
+            Thread.Sleep(1500);
+            Assert.Same(table, VM.TableData);
+            Assert.Contains(_host.Render(), l => l.Contains("[Stop Polling] (disabled)"));
             Assert.Empty(_host.Dispatcher.Errors);
         }
 
