@@ -187,7 +187,8 @@ public sealed class ConsoleHost
             if (element is VisualElement { IsEnabled: false }) text += " (disabled)";
             Add(lines, depth, text, element, null);
         }
-        if (Prop(element, "ItemsSource") != null && Prop(element, "SelectedIndex") == null)
+        // The platform realizes MAUI's own lists; the Telerik stand-ins build their rows as child views.
+        if (element is ItemsView or ItemsView<Cell>)
             WalkItems(element, depth + 1, lines);
         else
             foreach (var child in ((IVisualTreeElement)element).GetVisualChildren().OfType<Element>())
@@ -216,6 +217,7 @@ public sealed class ConsoleHost
             return $"button [{text ?? Get(e, "AutomationId") ?? Source(Get(e, "Source"))}]";
         if (Get(e, "IsRunning") is true || Get(e, "IsBusy") is true) return "busy...";
         if (Get(e, "Progress") is double progress) return $"progress {progress:P0}";
+        if (e is Microsoft.Maui.Controls.Shapes.Shape { Fill: SolidColorBrush fill }) return $"fill {fill.Color.ToArgbHex()}";
         if (Prop(e, "ItemsSource") != null) return "list";
         if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
             return $"tappable [{Get(e, "AutomationId") ?? Source(Get(e, "Source"))}]";
