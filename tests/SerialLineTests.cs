@@ -111,13 +111,14 @@ namespace Tests
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            Task<string> server = Task.Run(() =>
+            // The listener blocks no pool thread: Comms waits for its connect on one (two cores here).
+            Task<string> server = Task.Run(async () =>
             {
-                using TcpClient client = listener.AcceptTcpClient();
+                using TcpClient client = await listener.AcceptTcpClientAsync();
                 NetworkStream stream = client.GetStream();
                 byte[] buffer = new byte[64];
-                string request = Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer));
-                stream.Write(Encoding.ASCII.GetBytes("SUCCESS\r"));
+                string request = Encoding.ASCII.GetString(buffer, 0, await stream.ReadAsync(buffer));
+                await stream.WriteAsync(Encoding.ASCII.GetBytes("SUCCESS\r"));
                 return request;
             });
             Comms comms = new Comms();
