@@ -224,19 +224,19 @@ namespace SnapSignalDev
         }
 
         /// <summary>
-        /// Reading modbus holding registers on a task.
+        /// Reading modbus holding registers on a task; the comms lock keeps tasks run together from mixing their replies.
         /// </summary>
         public Task<List<byte>> ReadModbusHoldingRegsAsync(int slaveID, int startAddr, byte numRegs)
         {
-            return Task.Run(() => ReadModbusHoldingRegs(slaveID, startAddr, numRegs));
+            return Task.Run(() => { lock (CommsLock) return ReadModbusHoldingRegs(slaveID, startAddr, numRegs); });
         }
 
         /// <summary>
-        /// Modbus function 16 - write holding registers on a task.
+        /// Modbus function 16 - write holding registers on a task, under the comms lock.
         /// </summary>
         public Task<string> WriteModbusHoldingRegsAsync(int slaveID, int startAddr, byte numRegs, List<byte> byteData)
         {
-            return Task.Run(() => WriteModbusHoldingRegs(slaveID, startAddr, numRegs, byteData));
+            return Task.Run(() => { lock (CommsLock) return WriteModbusHoldingRegs(slaveID, startAddr, numRegs, byteData); });
         }
 
         /// <summary>
