@@ -153,6 +153,21 @@ namespace Tests
         }
 
         [Fact]
+        public void AfterGetSettingsTheDeviceGoesBackToItsApplicationForAllParamsRead()
+        {
+            _page.Run(_page.VM.GetBootloaderSettingsCMD);
+            _page.Tap("[Back]");
+            Assert.True(_page.Host.WaitFor(() => _page.Host.CurrentPage is TopLevelPage));
+            Thread.Sleep(1100);
+            _page.Tap("tplIbtnAllParams");
+            Assert.True(_page.Host.WaitFor(() => _page.Host.CurrentPage is AllParams));
+            _page.Tap("[Read]");
+            var main = _page.Host.Dispatcher.Invoke(() => (FenreRel.ViewModels.MainViewModel)Shell.Current.BindingContext);
+            Assert.True(_page.Host.WaitFor(() => main.ShowReadButton, 15000));
+            Assert.DoesNotContain(main.AllParamsData, r => r.Value == null);
+        }
+
+        [Fact]
         public void TrafficListShowsTheBootTrafficAndBackStopsItsTimer()
         {
             _page.Run(_page.VM.GetBootloaderSettingsCMD);

@@ -1,5 +1,6 @@
 // Stand-in for the Snap Signal device: answers Modbus RTU, the Seldenor bus and the Extended Banner Bus
-// boot protocol on the other end of a serial line (the pty that stubs/serial-line.sh makes).
+// boot protocol on the other end of a serial line (the pty that stubs/serial-line.sh makes). Its boot program
+// goes back to the application after 1000 ms with no boot frame (the shipped chip list's bootloading_timeout).
 using System.IO.Ports;
 
 namespace SnapDevice
@@ -15,10 +16,12 @@ namespace SnapDevice
         private const int QuietMs = 10;
         private const byte BannerHeader = 0xF4;
         private const byte BootAddress = 0x40;
+        private const int BootTimeoutMs = 1000;
 
         private static SerialPort _port;
         private static bool _echo;
         private static bool _inBoot;
+        private static long _bootFrameAt;
         private static byte _defaultSlaveID = 1;
         private static byte _slaveID;
         private static int _baudCode;
@@ -73,6 +76,10 @@ namespace SnapDevice
                     request.AddRange(more.Take(_port.Read(more, 0, more.Length)));
                 }
                 while (_port.BytesToRead > 0);
+                if (_inBoot && Environment.TickCount64 - _bootFrameAt > BootTimeoutMs)
+                {
+                    _inBoot = false;
+                }
                 if (_echo)
                 {
                     _port.Write(request.ToArray(), 0, request.Count);
@@ -101,6 +108,7 @@ namespace SnapDevice
                 return 0;
             if (rx[at + 1] != BootAddress)
                 return size;
+            _bootFrameAt = Environment.TickCount64;
             List<byte> data = rx.GetRange(at + 5, length);
             List<byte> reply = null;
             byte command = rx[at + 2];
