@@ -168,6 +168,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TrafficListCopiesTheLogWhileTheCommsThreadsAddToIt()
+        {
+            var watcher = _page.Host.Dispatcher.Invoke(() => new FenreRel.ViewModels.TrafficWatchVM());
+            Comms comms = _page.Host.Dispatcher.Invoke(() => ((FenreRel.ViewModels.MainViewModel)Shell.Current.BindingContext).CommsIfc);
+            Task adds = Task.Run(() => Enumerable.Range(0, 20000).ToList().ForEach(n => comms.AddToCommsBuffer("line " + n)));
+            while (!adds.IsCompleted)
+            {
+                Assert.NotNull(_page.VM.TrafficData);
+                watcher.RefreshCommsLogCMD.Execute(null);
+            }
+            Assert.Equal(20000, _page.VM.TrafficData.Count(l => l.StartsWith("line ")));
+        }
+
+        [Fact]
         public void TrafficListShowsTheBootTrafficAndBackStopsItsTimer()
         {
             _page.Run(_page.VM.GetBootloaderSettingsCMD);

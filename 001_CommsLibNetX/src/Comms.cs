@@ -622,7 +622,11 @@ namespace CommsLibNetX
         }
         public void AddToCommsBuffer(string str)
         {
-            CommsBuffer.Add(str);
+            // A copy of the log, taken under the same lock, does not race the adds from the comms threads.
+            lock (CommsBuffer)
+            {
+                CommsBuffer.Add(str);
+            }
         }
         public bool SetupConnection(ConnectionType curType)
         {

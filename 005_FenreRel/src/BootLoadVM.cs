@@ -51,7 +51,10 @@ namespace FenreRel
         /// <summary>
         /// The comms log, refreshed by the traffic timer while the page is up.
         /// </summary>
-        public List<string> TrafficData => _mainViewModel.CommsIfc.CommsBuffer.ToList();
+        public List<string> TrafficData
+        {
+            get { lock (_mainViewModel.CommsIfc.CommsBuffer) return _mainViewModel.CommsIfc.CommsBuffer.ToList(); }
+        }
 
         // Properties
         private MainModel _theModel;

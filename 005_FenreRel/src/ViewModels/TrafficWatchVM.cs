@@ -33,7 +33,7 @@ public class TrafficWatchVM : INotifyPropertyChanged
         OpenInNotepadCMD = new Command(async () =>
         {
             string path = Path.Combine(Path.GetTempPath(), "CommsTraffic.txt");
-            File.WriteAllLines(path, _comms.CommsBuffer.ToList());
+            lock (_comms.CommsBuffer) File.WriteAllLines(path, _comms.CommsBuffer.ToList());
             await Launcher.Default.OpenAsync(new OpenFileRequest("Comms traffic", new ReadOnlyFile(path)));
         });
         RefreshCommsLog();
@@ -41,7 +41,7 @@ public class TrafficWatchVM : INotifyPropertyChanged
 
     private void RefreshCommsLog()
     {
-        CommsTraffic = _comms.CommsBuffer.ToList();
+        lock (_comms.CommsBuffer) CommsTraffic = _comms.CommsBuffer.ToList();
     }
 
     public void OnPropertyChanged([CallerMemberName] string name = "") => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
