@@ -80,15 +80,18 @@ namespace Tests
             Assert.Empty(_host.Dispatcher.Errors);
         }
 
-        [Fact]
-        public void SubmitWithAWrongSIDStaysOnTheConnectPage()
+        /// <summary>9 is no device's; 257 is not a slave ID, though as a byte it would be the stand-in's 1.</summary>
+        [Theory]
+        [InlineData("9")]
+        [InlineData("257")]
+        public void SubmitWithAWrongSIDStaysOnTheConnectPage(string sid)
         {
-            _host.Execute($"set {Line("entry [")} 9");
+            _host.Execute($"set {Line("entry [")} {sid}");
             Tap("[Submit]");
             Assert.True(_host.WaitFor(() => VM.ShowConnectButton && !VM.ConnectingToDev));
             Assert.IsType<ConnectDlg>(_host.CurrentPage);
             Assert.DoesNotContain(_host.Render(), l => l.Contains("[Submit] (disabled)"));
-            Assert.Contains(VM.CommsIfc.CommsBuffer, l => l.Contains("no answer from SID 9"));
+            Assert.Contains(VM.CommsIfc.CommsBuffer, l => l.Contains("no answer from SID " + sid));
         }
 
         [Fact]
@@ -135,12 +138,55 @@ namespace Tests
             Assert.Contains(busy, l => l.Contains("[Read] (disabled)"));
             Assert.True(_host.WaitFor(() => VM.ShowReadButton, 15000));
             Assert.Equal(0, Reg(40002));
+            Assert.Equal(new[] { "Off", "0", "0", "0" }, VM.ConfigData.Select(i => i.Value));
 
             Tap("[Adv Details]");
             Assert.True(_host.WaitFor(() => _host.CurrentPage is AllParams));
             Tap("[Disconnect]");
             Assert.True(_host.WaitFor(() => _host.CurrentPage is ConnectDlg));
             Assert.Empty(_host.Dispatcher.Errors);
+        }
+
+        [Fact]
+        public void ConfigPageWritesTheEntriesBeforeAnyReadButNotAnEmptyOne()
+        {
+            Connect();
+            Regs(40001, 1, 5, 3);
+            Tap("tplIbtnSetup");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is ConfigPage && VM.ConfigData.Count == 4));
+            _host.Execute($"pick {Line("pick [] of 0:Off")} 2");
+            _host.Execute($"set {Line("Brightness") + 1} 55");
+            TapAndWait("[Write]");
+            Assert.Equal(new[] { 2, 55, 3 }, new[] { Reg(40001), Reg(40002), Reg(40003) });
+            Assert.Equal(new[] { "Flash", "55", "3", "0" }, VM.ConfigData.Select(i => i.Value));
+        }
+
+        [Fact]
+        public void DisconnectClosesTheLineSoFindSIDOpensItAnew()
+        {
+            Connect();
+            Tap("tplIbtnSetup");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is ConfigPage));
+            Tap("[Disconnect]");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is ConnectDlg));
+            VM.CommsIfc.CommsBuffer.Clear();
+            Tap("[Find SID]");
+            Assert.True(_host.WaitFor(() => !VM.FindingSID));
+            Assert.Contains(VM.CommsIfc.CommsBuffer, l => l.StartsWith("Opened "));
+            Assert.DoesNotContain(VM.CommsIfc.CommsBuffer, l => l.Contains("while the port is open"));
+        }
+
+        [Fact]
+        public void AllParamsWritesABitFieldBeforeAnyReadKeepingTheOtherBits()
+        {
+            Connect();
+            Regs(40101, 2);
+            Tap("tplIbtnAllParams");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is AllParams));
+            _host.Execute($"pick {Line("pick [] of 0:Off")} 1");
+            TapAndWait("[Write]");
+            Assert.Equal(3, Reg(40101));
+            Assert.Equal(new[] { "On", "On" }, VM.AllParamsData.Take(2).Select(r => r.Value));
         }
 
         [Fact]
@@ -195,6 +241,26 @@ namespace Tests
             Thread.Sleep(1500);
             Assert.Same(table, VM.TableData);
             Assert.Contains(_host.Render(), l => l.Contains("[Stop Polling] (disabled)"));
+            Assert.Empty(_host.Dispatcher.Errors);
+        }
+
+        [Fact]
+        public void BackFromTheDemoPageStopsPollingBeforeAnotherPageReads()
+        {
+            Connect();
+            Regs(40201, 237, 40);
+            Tap("tplIbtnDemo");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is TableDemoPage));
+            Tap("[Start Polling]");
+            Tap("[Back]");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is TopLevelPage));
+            Tap("tplIbtnAllParams");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is AllParams));
+            TapAndWait("[Read]");
+            Assert.Equal(new[] { "23.7", "20" }, VM.AllParamsData.Skip(3).Take(2).Select(r => r.Value));
+            var table = VM.TableData;
+            Thread.Sleep(1200);
+            Assert.Same(table, VM.TableData);
             Assert.Empty(_host.Dispatcher.Errors);
         }
 

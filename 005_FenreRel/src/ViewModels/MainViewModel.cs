@@ -44,6 +44,10 @@ public class MainViewModel : INotifyPropertyChanged
     /// The value of each register block as last read from the device, by its Modbus address.
     /// </summary>
     private readonly ConcurrentDictionary<uint, ulong> _deviceValues = new();
+    /// <summary>
+    /// Held while the config, all-params or demo page talks to the device, so that their requests do not cross.
+    /// </summary>
+    private readonly object _deviceLock = new();
     private ObservableCollection<DeviceHeaderItem> _configData = new();
     private ObservableCollection<DataItemDispRow> _allParamsData;
     private ObservableCollection<DataItemDispRow> _tableData;
@@ -125,15 +129,15 @@ public class MainViewModel : INotifyPropertyChanged
         OpenDemoCommand = new Command(() => Shell.Current.GoToAsync(nameof(TableDemoPage)));
         OpenParamsCommand = new Command(() => Shell.Current.GoToAsync(nameof(AllParams)));
         BootLoadCommand = new Command(() => Shell.Current.GoToAsync(nameof(BootloadPg)));
-        BackFromConfigPageCMD = new Command(() => Shell.Current.GoToAsync(".."));
+        BackFromConfigPageCMD = new Command(() => { ShowStopPollingButton = false; Shell.Current.GoToAsync(".."); });
         AdvDetailsConfigPageCMD = new Command(() => Shell.Current.GoToAsync(nameof(AllParams)));
         AdvDetailsAllParamsPageCMD = new Command(() => Shell.Current.GoToAsync(nameof(TrafficWatcher)));
         LoadedConfigPage = new Command(() => ConfigData = new ObservableCollection<DeviceHeaderItem>(_headerElms.Select(MakeHeaderItem)));
         ReadConfigDataCMD = new Command(() => TalkToDevice(() => { }));
         WriteConfigDataCMD = new Command(WriteConfigData);
         WriteDataItemsCMD = new Command(WriteDataItems);
-        FactoryResetCMD = new Command(() => TalkToDevice(() => NewSeldenorBus().ResetDefault(), false));
-        DisconnectCMD = new Command(() => { ShowStopPollingButton = false; Shell.Current.GoToAsync("//" + nameof(ConnectDlg)); });
+        FactoryResetCMD = new Command(() => TalkToDevice(() => NewSeldenorBus().ResetDefault()));
+        DisconnectCMD = new Command(() => { ShowStopPollingButton = false; CommsIfc.DisposeConnection(); Shell.Current.GoToAsync("//" + nameof(ConnectDlg)); });
         PollOnceCMD = new Command(async () => await Poll());
         StartPollingCMD = new Command(StartPolling);
         StopPollingCMD = new Command(() => ShowStopPollingButton = false);
@@ -173,10 +177,10 @@ public class MainViewModel : INotifyPropertyChanged
         ShowConnectButton = false;
         ConnectingToDev = true;
         string status = "Failed";
-        if (int.TryParse(UserSID, out int slaveID))
+        if (byte.TryParse(UserSID, out byte slaveID))
         {
             var device = new SnapSignalDev.Device(CommsIfc);
-            status = await device.ConnectAsync((byte)slaveID, Utils.StrToParity(ParitySelection), 1, int.Parse(BaudRate), 1, "Serial",
+            status = await device.ConnectAsync(slaveID, Utils.StrToParity(ParitySelection), 1, int.Parse(BaudRate), 1, "Serial",
                                                CommPort, "", 0, slaveID, SingleWireChecked, "", new List<float>());
         }
         ConnectingToDev = false;
@@ -313,9 +317,9 @@ public class MainViewModel : INotifyPropertyChanged
         if (_deviceValues.TryGetValue(item.ModbusAddr, out ulong raw))
         {
             row.Value = row.OrigValue = row.SelectedValue = DisplayValue(BitField(raw, item), item.SingleValuesDict, item.ScaleFactor);
-            row.SelectedValueIdx = row.SingleValDispStrs.IndexOf(row.Value);
             row.TimeVal = DateTime.Now;
         }
+        row.SelectedValueIdx = row.SingleValDispStrs.IndexOf(row.Value);
         return row;
     }
 
@@ -379,31 +383,29 @@ public class MainViewModel : INotifyPropertyChanged
         _headerElms.Select(e => ((uint)e.ModbusAddr, e.Numregs)).Concat(DataItems.Select(i => (i.ModbusAddr, (byte)i.NumRegs)));
 
     /// <summary>
-    /// Busy while the work runs off the UI thread; then, when read is true, reads every block and shows the
-    /// device's values on the config and all-params pages.
+    /// Busy while the work runs off the UI thread; then reads every block and shows the device's values on
+    /// the config and all-params pages.
     /// </summary>
-    private async void TalkToDevice(Action work, bool read = true)
+    private async void TalkToDevice(Action work)
     {
         ShowSpinnerOnConfigPage = true;
         await Task.Run(() =>
         {
-            work();
-            if (read)
+            lock (_deviceLock)
             {
+                work();
                 ReadDevice(AllBlocks);
             }
         });
-        if (read)
-        {
-            ConfigData = new ObservableCollection<DeviceHeaderItem>(_headerElms.Select(MakeHeaderItem));
-            AllParamsData = new ObservableCollection<DataItemDispRow>(DataItems.Select(MakeRow));
-        }
+        ConfigData = new ObservableCollection<DeviceHeaderItem>(_headerElms.Select(MakeHeaderItem));
+        AllParamsData = new ObservableCollection<DataItemDispRow>(DataItems.Select(MakeRow));
         ShowSpinnerOnConfigPage = false;
     }
 
     /// <summary>
-    /// Writes the header items whose entries differ from the device's values; read-only items and entries
-    /// that are not numbers within the item's MinVal/MaxVal are not written.
+    /// Writes the header items whose entries differ from the device's values, or whose values are not read
+    /// yet; read-only items, empty entries and entries that are not numbers within the item's MinVal/MaxVal
+    /// are not written.
     /// </summary>
     private void WriteConfigData()
     {
@@ -411,8 +413,9 @@ public class MainViewModel : INotifyPropertyChanged
         foreach (var (row, elm) in ConfigData.Zip(_headerElms))
         {
             string text = row.EditorType == "comboeditor" ? row.SelectedValue : row.Value;
-            if (row.EditorType != "labeleditor" && _deviceValues.TryGetValue(elm.ModbusAddr, out ulong old) &&
-                ToRaw(row.Name, text, row.SingleValuesDict, 1, elm.MinVal ?? double.MinValue, elm.MaxVal ?? double.MaxValue, out ulong raw) && raw != old)
+            if (row.EditorType != "labeleditor" && !string.IsNullOrEmpty(text) &&
+                ToRaw(row.Name, text, row.SingleValuesDict, 1, elm.MinVal ?? double.MinValue, elm.MaxVal ?? double.MaxValue, out ulong raw) &&
+                !(_deviceValues.TryGetValue(elm.ModbusAddr, out ulong old) && raw == old))
             {
                 writes.Add((elm.ModbusAddr, elm.Numregs, raw));
             }
@@ -422,7 +425,7 @@ public class MainViewModel : INotifyPropertyChanged
 
     /// <summary>
     /// Writes the all-params rows whose values changed since the last read, never a read-only one; a bit
-    /// field keeps the other bits of its register block.
+    /// field keeps the other bits of its register block, which is read first when it is not read yet.
     /// </summary>
     private void WriteDataItems()
     {
@@ -431,6 +434,10 @@ public class MainViewModel : INotifyPropertyChanged
         {
             foreach (var (row, item) in changed)
             {
+                if (!_deviceValues.ContainsKey(item.ModbusAddr))
+                {
+                    ReadDevice(new[] { (item.ModbusAddr, (byte)item.NumRegs) });
+                }
                 if (_deviceValues.TryGetValue(item.ModbusAddr, out ulong old) &&
                     ToRaw(row.Name, RowText(row), item.SingleValuesDict, item.ScaleFactor, item.MinVal, item.MaxVal, out ulong raw))
                 {
@@ -449,7 +456,13 @@ public class MainViewModel : INotifyPropertyChanged
     /// </summary>
     private async Task Poll()
     {
-        await Task.Run(() => ReadDevice(_tableItems.Concat(_indicators.Select(x => x.Item)).Select(i => (i.ModbusAddr, (byte)i.NumRegs))));
+        await Task.Run(() =>
+        {
+            lock (_deviceLock)
+            {
+                ReadDevice(_tableItems.Concat(_indicators.Select(x => x.Item)).Select(i => (i.ModbusAddr, (byte)i.NumRegs)));
+            }
+        });
         TableData = new ObservableCollection<DataItemDispRow>(_tableItems.Select(MakeRow));
         IndData = new ObservableCollection<IndItemData>(_indicators.Select(x => ShowState(x.Item, x.Ind)));
     }
