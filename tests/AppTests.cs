@@ -287,6 +287,8 @@ namespace Tests
             Tap("[Open in Notepad]");
             var opened = _out.ToString().Split('\n').Last(l => l.StartsWith("Launcher opens: ")).Substring(16).Trim();
             Assert.Equal(new[] { "one more line" }, File.ReadAllLines(opened));
+            _host.Execute("back");
+            Assert.True(_host.WaitFor(() => _host.CurrentPage is AllParams));
             Assert.Empty(_host.Dispatcher.Errors);
         }
     }

@@ -110,7 +110,7 @@ public sealed class ConsoleHost
     }
 
     /// <summary>
-    /// Runs one command (tap N, set N text, pick N index, check N, show) on the UI thread, waits for
+    /// Runs one command (tap N, set N text, pick N index, check N, show, back) on the UI thread, waits for
     /// the work to settle and returns the page as rendered then. A line typed while the file picker
     /// waits is the path it asked for.
     /// </summary>
@@ -131,8 +131,16 @@ public sealed class ConsoleHost
     private string Apply(string[] parts)
     {
         if (parts.Length == 0 || parts[0] == "show") return null;
+        if (parts[0] == "back")
+        {
+            // The Shell's navigation bar shows no back arrow where the page's BackButtonBehavior hides or disables it.
+            if (Shell.GetBackButtonBehavior(CurrentPage) is { IsVisible: false } or { IsEnabled: false })
+                return $"{CurrentPage.GetType().Name} has no back arrow.";
+            Shell.Current.GoToAsync("..");
+            return null;
+        }
         if (parts.Length < 2 || !int.TryParse(parts[1], out var n) || n < 1 || n > _targets.Count)
-            return "Commands: tap N, set N text, pick N index, check N, show, quit (N: a line number).";
+            return "Commands: tap N, set N text, pick N index, check N, show, back, quit (N: a line number).";
         var (control, item) = _targets[n - 1];
         var arg = parts.Length > 2 ? parts[2] : "";
         if (control is VisualElement { IsEnabled: false }) return $"{n} is disabled.";
