@@ -29,32 +29,29 @@ public sealed class ConsoleHost
 
     public ConsoleHost(TextWriter output = null) => Out = output ?? Console.Out;
 
-    /// <summary>The page shown: a Shell's current page, a navigation page's top, or a modal page over it.</summary>
+    /// <summary>The page shown: a Shell's current page.</summary>
     public Page CurrentPage
     {
         get
         {
             var page = Window?.Page;
-            var modal = page?.Navigation.ModalStack.LastOrDefault();
-            page = modal ?? page;
             return page switch
             {
                 // A Shell's section builds its content page when shown, as its platform view does.
                 Shell s => s.CurrentPage ?? (s.CurrentItem?.CurrentItem?.CurrentItem as IShellContentController)?.GetOrCreateContent(),
-                NavigationPage n => n.CurrentPage,
                 _ => page,
             };
         }
     }
 
     /// <summary>Starts the app as the platform does: dispatcher, services, application, window.</summary>
-    public void Start(Func<MauiApp> createApp = null)
+    public void Start()
     {
         DispatcherProvider.SetCurrent(Dispatcher);
         ConsoleServices.Install(this);
         Dispatcher.Invoke(() =>
         {
-            App = (createApp ?? FenreRel.MauiProgram.CreateMauiApp)();
+            App = FenreRel.MauiProgram.CreateMauiApp();
             var context = new MauiContext(App.Services);
             Application = (Application)App.Services.GetRequiredService<IApplication>();
             Window = (Window)((IApplication)Application).CreateWindow(new ActivationState(context));
@@ -157,11 +154,6 @@ public sealed class ConsoleHost
                 if (!command.CanExecute(parameter)) return $"{n} is disabled.";
                 command.Execute(parameter);
                 return null;
-            case "tap" when control is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is { } tap:
-                // Raises Tapped and runs its Command, as the platform's gesture handler does.
-                tap.GetType().GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(tap, new object[] { view, null });
-                return null;
             case "set" when Prop(control, "Text") != null:
                 Set(control, "Text", arg);
                 return null;
@@ -218,7 +210,7 @@ public sealed class ConsoleHost
             var names = items.Cast<object>().Select((x, i) => $"{i}:{x}");
             return $"pick [{Get(e, "SelectedItem")}] of {string.Join(", ", names)}";
         }
-        if (e is Label label) return label.FormattedText?.ToString() ?? text;
+        if (e is Label) return text;
         if (e is InputView || Prop(e, "Placeholder") != null) return $"entry [{text}]";
         if (Get(e, "IsChecked") is bool isChecked) return $"check [{(isChecked ? "x" : " ")}] {text}".TrimEnd();
         if (e is IButton || Prop(e, "Command") != null)
@@ -227,8 +219,6 @@ public sealed class ConsoleHost
         if (Get(e, "Progress") is double progress) return $"progress {progress:P0}";
         if (e is Microsoft.Maui.Controls.Shapes.Shape { Fill: SolidColorBrush fill }) return $"fill {fill.Color.ToArgbHex()}";
         if (Prop(e, "ItemsSource") != null) return "list";
-        if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
-            return $"tappable [{Get(e, "AutomationId") ?? Source(Get(e, "Source"))}]";
         return null;
     }
 
