@@ -11,8 +11,7 @@ namespace LiquidTechnologies.XmlObjects
     }
 
     /// <summary>
-    /// An XSD dateTime value. It keeps the kind of the text it came from (no zone, Z or local), so it
-    /// writes back the way it was read.
+    /// An XSD dateTime value. It keeps the kind of the text it came from (no zone, Z or local).
     /// </summary>
     public readonly struct LxDateTime
     {
@@ -24,7 +23,5 @@ namespace LiquidTechnologies.XmlObjects
         public DateTime Value { get; }
 
         public static LxDateTime Parse(string text) => new LxDateTime(XmlConvert.ToDateTime(text, XmlDateTimeSerializationMode.RoundtripKind));
-
-        public override string ToString() => XmlConvert.ToString(Value, XmlDateTimeSerializationMode.RoundtripKind);
     }
 }

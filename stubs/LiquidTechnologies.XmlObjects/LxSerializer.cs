@@ -1,6 +1,5 @@
-// Stand-in for the LiquidTechnologies XmlObjects runtime: reads and writes an object model by its Lx attributes.
+// Stand-in for the LiquidTechnologies XmlObjects runtime: reads an object model by its Lx attributes.
 using System.Collections;
-using System.Globalization;
 using System.Reflection;
 using System.Xml;
 using System.Xml.Linq;
@@ -10,7 +9,7 @@ using LiquidTechnologies.XmlObjects.Runtime;
 namespace LiquidTechnologies.XmlObjects
 {
     /// <summary>
-    /// Loads an XML document into an object model of type T and saves it back. Classes give the element
+    /// Loads an XML document into an object model of type T. Classes give the element
     /// names, properties with LxAttribute the attributes, properties with LxElementRef the children
     /// (a List property holds repeated children, in document order).
     /// </summary>
@@ -24,22 +23,7 @@ namespace LiquidTechnologies.XmlObjects
 
         public T Deserialize(TextReader reader)
         {
-            var root = XDocument.Load(reader).Root;
-            var name = ElementName(typeof(T));
-            if (root.Name != name)
-                throw new InvalidDataException($"The document's root is {root.Name}, not {name}.");
-            return (T)Read(root, typeof(T));
-        }
-
-        public void Serialize(string filename, T obj)
-        {
-            using var writer = File.CreateText(filename);
-            Serialize(writer, obj);
-        }
-
-        public void Serialize(TextWriter writer, T obj)
-        {
-            new XDocument(Write(obj)).Save(writer);
+            return (T)Read(XDocument.Load(reader).Root, typeof(T));
         }
 
         private static XName ElementName(Type type)
@@ -83,24 +67,6 @@ namespace LiquidTechnologies.XmlObjects
             return obj;
         }
 
-        private static XElement Write(object obj)
-        {
-            var element = new XElement(ElementName(obj.GetType()));
-            foreach (var prop in Properties(obj.GetType()))
-            {
-                var value = prop.GetValue(obj);
-                if (value == null)
-                    continue;
-                var attr = prop.GetCustomAttribute<LxAttributeAttribute>();
-                if (attr != null)
-                    element.SetAttributeValue(XName.Get(attr.Name, attr.Namespace), Format(value));
-                else if (prop.IsDefined(typeof(LxElementRefAttribute)))
-                    foreach (var item in value as IList ?? new[] { value })
-                        element.Add(Write(item));
-            }
-            return element;
-        }
-
         private static object Parse(string text, XsdType type) => type switch
         {
             XsdType.XSD_boolean => XmlConvert.ToBoolean(text),
@@ -111,15 +77,6 @@ namespace LiquidTechnologies.XmlObjects
             XsdType.XSD_unsignedShort => XmlConvert.ToUInt16(text),
             XsdType.XSD_unsignedInt => XmlConvert.ToUInt32(text),
             _ => text,
-        };
-
-        private static string Format(object value) => value switch
-        {
-            bool b => XmlConvert.ToString(b),
-            double d => XmlConvert.ToString(d),
-            float f => XmlConvert.ToString(f),
-            IFormattable f => f.ToString(null, CultureInfo.InvariantCulture),
-            _ => value.ToString(),
         };
     }
 }
