@@ -53,8 +53,8 @@ public class MainViewModel : INotifyPropertyChanged
     private ObservableCollection<DataItemDispRow> _tableData;
     private ObservableCollection<IndItemData> _indData;
     private bool _usingTable;
-    private bool _busy;
-    private bool _polling;
+    private bool _showSpinnerOnConfigPage;
+    private bool _showStopPollingButton;
 
     public event PropertyChangedEventHandler PropertyChanged;
 
@@ -87,17 +87,17 @@ public class MainViewModel : INotifyPropertyChanged
     /// <summary>
     /// True while the config or all-params page talks to the device: the spinner runs and its buttons wait.
     /// </summary>
-    public bool ShowSpinnerOnConfigPage { get => _busy; set { SetField(ref _busy, value); OnPropertyChanged(nameof(ShowReadButton)); OnPropertyChanged(nameof(ShowWriteButton)); OnPropertyChanged(nameof(ShowFactoryReset)); OnPropertyChanged(nameof(ShowDisConnButton)); } }
-    public bool ShowReadButton => !_busy;
-    public bool ShowWriteButton => !_busy;
-    public bool ShowFactoryReset => !_busy;
-    public bool ShowDisConnButton => !_busy;
+    public bool ShowSpinnerOnConfigPage { get => _showSpinnerOnConfigPage; set { SetField(ref _showSpinnerOnConfigPage, value); OnPropertyChanged(nameof(ShowReadButton)); OnPropertyChanged(nameof(ShowWriteButton)); OnPropertyChanged(nameof(ShowFactoryReset)); OnPropertyChanged(nameof(ShowDisConnButton)); } }
+    public bool ShowReadButton => !_showSpinnerOnConfigPage;
+    public bool ShowWriteButton => !_showSpinnerOnConfigPage;
+    public bool ShowFactoryReset => !_showSpinnerOnConfigPage;
+    public bool ShowDisConnButton => !_showSpinnerOnConfigPage;
     /// <summary>
     /// True while the demo page polls the device.
     /// </summary>
-    public bool ShowStopPollingButton { get => _polling; set { SetField(ref _polling, value); OnPropertyChanged(nameof(ShowStartPollingButton)); OnPropertyChanged(nameof(PollOnceVis)); } }
-    public bool ShowStartPollingButton => !_polling;
-    public bool PollOnceVis => !_polling;
+    public bool ShowStopPollingButton { get => _showStopPollingButton; set { SetField(ref _showStopPollingButton, value); OnPropertyChanged(nameof(ShowStartPollingButton)); OnPropertyChanged(nameof(PollOnceVis)); } }
+    public bool ShowStartPollingButton => !_showStopPollingButton;
+    public bool PollOnceVis => !_showStopPollingButton;
 
     public ICommand RefreshPortsCMD { get; }
     public ICommand FindSIDCMD { get; }
@@ -205,32 +205,30 @@ public class MainViewModel : INotifyPropertyChanged
         _headerElms.AddRange(modd.Settings?.Deviceheader?.Devicehdritems ?? new());
         foreach (var elm in modd.Datatypecollection?.Datatypes ?? new())
         {
-            var type = new DataTypeCls { Id = elm.Id, Name = elm.Name, Type = elm.Type, Description = elm.Description, BitLen = elm.Bitlength ?? 0 };
-            type.SingleValues.AddRange(elm.Singlevalues.Select(v => new SingleValue { Name = v.Text, Val = v.Val.ToString(), Display = true }));
-            if (elm.Valuerange != null)
-            {
-                type.ValueRanges.Add(new ValueRange { Name = elm.Valuerange.Id, Lower = elm.Valuerange.Min.ToString(), Upper = elm.Valuerange.Max.ToString() });
-            }
-            type.RecordItems.AddRange(elm.RecordItems.Select(r => new RecordItem { BitOffset = r.BitOffset ?? 0, DataTypeRef = r.DatatypeRef?.DatatypeId }));
+            var type = new DataTypeCls { Id = elm.Id };
+            type.SingleValues.AddRange(elm.Singlevalues.Select(v => new SingleValue { Name = v.Text, Val = v.Val.ToString() }));
             _theModel.DataTypes.Add(type);
         }
         foreach (var group in modd.Dataitemss)
         {
-            var items = new DevDataItems { Name = group.Name, Id = group.Id, Description = group.Description };
-            if (group.Condition != null)
-            {
-                items.AddCond(new ItemCondition { IDRef = group.Condition.Idref, Value = group.Condition.Value1?.ToString() });
-            }
+            var items = new DevDataItems();
             foreach (var elm in group.Dataitems)
             {
                 var item = new DevDataItem
                 {
-                    ID = elm.Id, Name = elm.Name, Description = elm.Description, Units = elm.Units, ModbusAddr = elm.ModbusAddr, AccessRights = elm.AccessRights,
-                    AccessLevel = elm.Accesslevel, Endian = elm.Endian, MaxVal = elm.MaxVal ?? double.MaxValue, MinVal = elm.MinVal ?? double.MinValue,
-                    ScaleFactor = elm.Scale, BitLen = elm.Bitlength, NumRegs = elm.Numregs, BitPos = elm.Bitposition ?? 0, DispFormat = elm.Format, GroupName = group.Name
+                    ID = elm.Id,
+                    Name = elm.Name,
+                    Units = elm.Units,
+                    ModbusAddr = elm.ModbusAddr,
+                    AccessRights = elm.AccessRights,
+                    MaxVal = elm.MaxVal ?? double.MaxValue,
+                    MinVal = elm.MinVal ?? double.MinValue,
+                    ScaleFactor = elm.Scale,
+                    BitLen = elm.Bitlength,
+                    NumRegs = elm.Numregs,
+                    BitPos = elm.Bitposition ?? 0,
+                    GroupName = group.Name
                 };
-                item.DataTypes.AddRange(elm.Datatypes1.Select(t => new DataTypeRef(t.Datatyperef?.DatatypeId, t.Name,
-                    t.Condition == null ? null : new ItemCondition { IDRef = t.Condition.Idref, Value = t.Condition.Value1?.ToString() })));
                 var singleValues = elm.Singlevalues.Count > 0 ? elm.Singlevalues.Select(v => (v.Text, (int)(v.Val ?? 0)))
                     : _theModel.DataTypes.Where(t => t.Id == elm.Datatype).SelectMany(t => t.SingleValues).Select(v => (v.Name, int.Parse(v.Val)));
                 foreach (var (text, val) in singleValues)
@@ -254,7 +252,7 @@ public class MainViewModel : INotifyPropertyChanged
                 }
                 else if (ui.Type == "indicator")
                 {
-                    var ind = new IndItemData { Name = item.Name, NumStates = (int)input.Numstates, ModBusAddr = item.ModbusAddr.ToString(), AccessRights = item.AccessRights, Units = item.Units };
+                    var ind = new IndItemData { Name = item.Name };
                     string[] states = input.States.Split(',');
                     for (int state = 0; state < states.Length; state++)
                     {
@@ -289,8 +287,11 @@ public class MainViewModel : INotifyPropertyChanged
 
     private DeviceHeaderItem MakeHeaderItem(ModdElm.SettingsElm.DeviceheaderElm.DevicehdritemElm elm)
     {
-        var item = new DeviceHeaderItem { Name = elm.Name, ModBusAddr = elm.ModbusAddr.ToString(), ModBusAddrDisp = elm.ModbusAddr.ToString(), AccessRights = elm.AccessRights,
-                                          ValueType = elm.Datatype, DispFormat = elm.Format, NumRegs = elm.Numregs };
+        var item = new DeviceHeaderItem
+        {
+            Name = elm.Name,
+            ModBusAddrDisp = elm.ModbusAddr.ToString()
+        };
         foreach (var v in elm.Singlevalues)
         {
             item.SingleValuesDict[v.Text] = v.Val ?? 0;
@@ -309,15 +310,16 @@ public class MainViewModel : INotifyPropertyChanged
     {
         var row = new DataItemDispRow
         {
-            Name = item.Name, ModBusAddr = item.ModbusAddr.ToString(), ModBusAddrDisp = item.ModbusAddr.ToString(), BitLen = item.BitLen, BitPos = item.BitPos,
-            AccessRights = item.AccessRights, ScaleFactor = item.ScaleFactor, NumRegs = (byte)item.NumRegs, Units = item.Units, GroupName = item.GroupName,
-            SingleValuesDict = item.SingleValuesDict, SingleValDispStrs = new ObservableCollection<string>(item.SingleValDispStrs),
+            Name = item.Name,
+            ModBusAddrDisp = item.ModbusAddr.ToString(),
+            Units = item.Units,
+            GroupName = item.GroupName,
+            SingleValDispStrs = new ObservableCollection<string>(item.SingleValDispStrs),
             EditorType = EditorFor(item.AccessRights, item.SingleValDispStrs.Count)
         };
         if (_deviceValues.TryGetValue(item.ModbusAddr, out ulong raw))
         {
-            row.Value = row.OrigValue = row.SelectedValue = DisplayValue(BitField(raw, item), item.SingleValuesDict, item.ScaleFactor);
-            row.TimeVal = DateTime.Now;
+            row.Value = row.OrigValue = DisplayValue(BitField(raw, item), item.SingleValuesDict, item.ScaleFactor);
         }
         row.SelectedValueIdx = row.SingleValDispStrs.IndexOf(row.Value);
         return row;
@@ -472,9 +474,7 @@ public class MainViewModel : INotifyPropertyChanged
         IndItemData shown = ind.Clone();
         if (_deviceValues.TryGetValue(item.ModbusAddr, out ulong raw))
         {
-            int state = (int)BitField(raw, item);
-            shown.Value = state.ToString();
-            if (ind.IndStates.TryGetValue(state, out string colour))
+            if (ind.IndStates.TryGetValue((int)BitField(raw, item), out string colour))
             {
                 shown.FillColor = new SolidColorBrush(Color.Parse(colour));
             }
