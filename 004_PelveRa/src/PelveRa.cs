@@ -295,7 +295,8 @@ namespace PelveRa
                new System.Xml.Linq.XElement(blocksize, (from attr in xe.Descendants() where attr.Name == "blck_size" select attr.Value)),
                new System.Xml.Linq.XElement(hex_ver_format, VersionFormat.ascii),
                new System.Xml.Linq.XElement(ee_ver_format, VersionFormat.ascii),
-               new System.Xml.Linq.XElement(ee_part_num_bytes, 0), new System.Xml.Linq.XElement(bootloading_timeout, 0),
+               new System.Xml.Linq.XElement(ee_part_num_bytes, 0),
+               new System.Xml.Linq.XElement(bootloading_timeout, 0),
                new System.Xml.Linq.XElement(is_framework_software, false)
                );
                 

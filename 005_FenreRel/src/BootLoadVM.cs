@@ -325,7 +325,7 @@ namespace FenreRel
             GetEEVersFromFileCMD = new Command(GetEEVersFromFileCMDImpl);
             WriteEEFileToDevCMD = new Command(WriteEEFileToDevCMDImpl);
             BackFromBootLoadPageCMD = new Command(BackFromBootLoadPageCMDImpl);
-            LoadedBootLoadPageCMD = new Command(() => _mainViewModel.TurnOnTrafficTimer(() => OnPropertyChanged(nameof(TrafficData))));
+            LoadedBootLoadPageCMD = new Command(LoadedBootLoadPageCMDImpl);
         }
         #endregion Constructors
 
@@ -334,6 +334,12 @@ namespace FenreRel
         public void OnPropertyChanged([CallerMemberName] string name = "")
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
+        private void LoadedBootLoadPageCMDImpl()
+        {
+            // The traffic list is refreshed from the comms log while the page is up.
+            _mainViewModel.TurnOnTrafficTimer(() => OnPropertyChanged(nameof(TrafficData)));
         }
 
         private void BackFromBootLoadPageCMDImpl()
