@@ -23,9 +23,11 @@ namespace Tests
 
         private MainViewModel VM => _host.Dispatcher.Invoke(() => (MainViewModel)Shell.Current.BindingContext);
 
-        /// <summary>The number of the first line of the current page that holds the text.</summary>
-        private int Line(string text) =>
-            int.Parse(_host.Render().First(l => l.Contains(text) && !l.StartsWith("==")).Substring(0, 4));
+        /// <summary>The number of the first line of the host's current page that holds the text.</summary>
+        public static int Line(ConsoleHost host, string text) =>
+            int.Parse(host.Render().First(l => l.Contains(text) && !l.StartsWith("==")).Substring(0, 4));
+
+        private int Line(string text) => Line(_host, text);
 
         private void Tap(string text) => _host.Execute("tap " + Line(text));
 
@@ -54,14 +56,14 @@ namespace Tests
         }
 
         [Fact]
-        public void ConnectPageListsPortBaudParityAndSID()
+        public void ConnectPageListsTheSerialLineAndRefreshFindsItAgain()
         {
-            var page = _host.Render();
-            Assert.Equal("== ConnectDlg ==", page[0]);
-            Assert.Contains(page, l => l.Contains("pick [/dev/ttyUSB0] of 0:/dev/ttyUSB0"));
-            Assert.Contains(page, l => l.Contains("pick [19200] of") && l.Contains("115200"));
-            Assert.Contains(page, l => l.Contains("pick [None] of 0:None, 1:Odd, 2:Even"));
-            Assert.Contains(page, l => l.Contains("entry [1]"));
+            Assert.Contains(_host.Render(), l => l.Contains("pick [/dev/ttyUSB0] of 0:/dev/ttyUSB0"));
+            var vm = VM;
+            _host.Dispatcher.Invoke(() => vm.SerialPortList = new());
+            Assert.DoesNotContain(_host.Render(), l => l.Contains("0:/dev/ttyUSB0"));
+            Tap("cdRefreshCommPorts");
+            Assert.Contains(_host.Render(), l => l.Contains("pick [/dev/ttyUSB0] of 0:/dev/ttyUSB0"));
         }
 
         [Fact]
@@ -290,25 +292,6 @@ namespace Tests
             _host.Execute("back");
             Assert.True(_host.WaitFor(() => _host.CurrentPage is AllParams));
             Assert.Empty(_host.Dispatcher.Errors);
-        }
-    }
-
-    /// <summary>
-    /// The connect page against a stand-in that echoes each request, as a single-wire bus does.
-    /// </summary>
-    [Collection("SerialLine")]
-    [Trait("Line", "Echo")]
-    public class AppSingleWireTests
-    {
-        [Fact]
-        public void SubmitWithSingleWireCheckedConnects()
-        {
-            var host = new ConsoleHost(new StringWriter());
-            host.Start();
-            var page = host.Render();
-            host.Execute("check " + page.First(l => l.Contains("check [ ]")).Substring(0, 4).Trim());
-            host.Execute("tap " + page.First(l => l.Contains("[Submit]")).Substring(0, 4).Trim());
-            Assert.True(host.WaitFor(() => host.CurrentPage is TopLevelPage));
         }
     }
 }

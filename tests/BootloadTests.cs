@@ -31,7 +31,7 @@ namespace Tests
             VM = Host.Dispatcher.Invoke(() => (BootLoadVM)Host.CurrentPage.BindingContext);
         }
 
-        public void Tap(string text, string command = "tap") => Host.Execute(command + " " + Host.Render().First(l => l.Contains(text) && !l.StartsWith("==")).Substring(0, 4).Trim());
+        public void Tap(string text, string command = "tap") => Host.Execute(command + " " + AppTests.Line(Host, text));
 
         /// <summary>
         /// Runs a command of the page on the UI thread, answers its file picker with the path if one is
@@ -44,16 +44,13 @@ namespace Tests
             Assert.True(Host.WaitFor(() => !VM.ShowBTLoadProgBar, 30000));
         }
 
-        public static ExtendedBannerBus Frame(Comms comms, ExtendedBannerBus.Commands command, IEnumerable<byte> data = null) =>
-            new ExtendedBannerBus(comms) { TXAddress = ExtendedBannerBus.BootAddress, TXCommand = (byte)command, TXData = data?.ToList() };
-
         /// <summary>
         /// Takes the device out of the boot program that Get settings leaves it in, for the tests that follow.
         /// </summary>
         public void Dispose()
         {
             Comms comms = SerialLineTests.Line();
-            comms.SyncTXRX(new List<IMessage> { Frame(comms, ExtendedBannerBus.Commands.ExitBootProgram) });
+            comms.SyncTXRX(new List<IMessage> { SerialLineTests.Boot(comms, ExtendedBannerBus.Commands.ExitBootProgram) });
         }
 
         /// <summary>
@@ -90,9 +87,9 @@ namespace Tests
         private static void Seed(ExtendedBannerBus.Commands write, byte[] image)
         {
             Comms comms = SerialLineTests.Line();
-            List<IMessage> msgs = new List<IMessage> { BootPage.Frame(comms, ExtendedBannerBus.Commands.AppJumpToBootProg) };
-            msgs.AddRange(Enumerable.Range(0, image.Length / 128).Select(n => BootPage.Frame(comms, write, new byte[] { (byte)n, 0 }.Concat(image.Skip(n * 128).Take(128)))));
-            msgs.Add(BootPage.Frame(comms, ExtendedBannerBus.Commands.ExitBootProgram));
+            List<IMessage> msgs = new List<IMessage> { SerialLineTests.Boot(comms, ExtendedBannerBus.Commands.AppJumpToBootProg) };
+            msgs.AddRange(Enumerable.Range(0, image.Length / 128).Select(n => SerialLineTests.Boot(comms, write, new byte[] { (byte)n, 0 }.Concat(image.Skip(n * 128).Take(128)).ToArray())));
+            msgs.Add(SerialLineTests.Boot(comms, ExtendedBannerBus.Commands.ExitBootProgram));
             comms.SyncTXRX(msgs);
             Assert.All(msgs, m => Assert.Equal(Comms.Errors.Success, m.RXStatus));
         }

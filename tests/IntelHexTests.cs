@@ -9,13 +9,6 @@ namespace Tests
 
         public void Dispose() => Directory.Delete(dir, true);
 
-        private string BuildHex(string name, byte[] data)
-        {
-            string path = Path.Combine(dir, name);
-            Assert.True(new IntelHex16 { ByteArray = data }.BuildIntelHexStream(ref path));
-            return path;
-        }
-
         private static byte[] Data(int size)
         {
             var data = new byte[size];
@@ -29,7 +22,7 @@ namespace Tests
         public void BuiltHexParsesBackToTheSameBytes(int size)
         {
             byte[] data = Data(size);
-            Stream stream = File.OpenRead(BuildHex("img.hex", data));
+            Stream stream = File.OpenRead(BootPage.HexFile(Path.Combine(dir, "img.hex"), data));
             var hex = new IntelHex16();
 
             Assert.True(hex.ParseIntelHexStream(ref stream, 1));
@@ -88,7 +81,7 @@ namespace Tests
         [Fact]
         public void BinFileIsWrittenBesideTheParsedHexFile()
         {
-            string path = BuildHex("fw.hex", Data(64));
+            string path = BootPage.HexFile(Path.Combine(dir, "fw.hex"), Data(64));
             var hex = new IntelHex16();
 
             Assert.True(hex.ParseIntelHexStream(ref path, 1));

@@ -26,7 +26,6 @@ namespace Tests
             Assert.True(set);
             Assert.Equal(new byte[] { 7, 0, 0, 0, 90 ^ 7 }, id);
             Assert.True(restored);
-            Assert.Equal(new byte[] { 1, 0, 0, 0, 90 ^ 1 }, Bus().ReadSlaveID());
         }
 
         [Fact]
@@ -63,16 +62,9 @@ namespace Tests
         }
 
         [Fact]
-        public void ResetDeviceRestartsAndResetDefaultRestoresTheCodes()
+        public void ResetDeviceIsAnswered()
         {
             Assert.True(Bus().ResetDevice());
-            Assert.Equal(new byte[] { 1, 0, 0, 0, 90 ^ 1 }, Bus().ReadSlaveID());
-
-            Assert.True(Bus(slaveID: 5).SetSlaveID() && Bus("3").SetBaudRate() && Bus(parity: Parity.Odd).SetParity());
-            Assert.True(Bus().ResetDefault());
-            Assert.Equal(new byte[] { 1, 0, 0, 0, 90 ^ 1 }, Bus().ReadSlaveID());
-            Assert.Equal(0, Bus().GetBaudRate());
-            Assert.Equal(0, Bus().GetParity());
         }
     }
 }

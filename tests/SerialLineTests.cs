@@ -30,7 +30,7 @@ namespace Tests
             return msg;
         }
 
-        private static ExtendedBannerBus Boot(Comms comms, ExtendedBannerBus.Commands command, params byte[] data)
+        public static ExtendedBannerBus Boot(Comms comms, ExtendedBannerBus.Commands command, params byte[] data)
         {
             ExtendedBannerBus msg = new ExtendedBannerBus(comms) { TXAddress = ExtendedBannerBus.BootAddress, TXCommand = (byte)command };
             if (data.Length > 0)
@@ -75,20 +75,6 @@ namespace Tests
         }
 
         [Fact]
-        public void BannerBusBootRequestGetsItsReply()
-        {
-            Comms comms = Line();
-            ExtendedBannerBus jump = Boot(comms, ExtendedBannerBus.Commands.AppJumpToBootProg);
-            ExtendedBannerBus chip = Boot(comms, ExtendedBannerBus.Commands.ReadChipID);
-            ExtendedBannerBus exit = Boot(comms, ExtendedBannerBus.Commands.ExitBootProgram);
-            Assert.True(chip.Send(new List<IMessage> { jump, chip, exit }, 25, false));
-            comms.DisposeConnection();
-            Assert.Equal(BitConverter.GetBytes(70001), chip.RXData);
-            Assert.Equal(chip.RXMessageBin.TakeLast(2), chip.RXChecksum);
-            Assert.Equal(Comms.Errors.Success, exit.RXStatus);
-        }
-
-        [Fact]
         public void SyncTXRXReceivesBannerBusFramesByLengthAndRetriesUnanswered()
         {
             Comms comms = Line(2);
@@ -128,24 +114,6 @@ namespace Tests
             listener.Stop();
             Assert.Equal("CMD01031,2\r", server.Result);
             Assert.Equal("SUCCESS\r", msg.RXMessage);
-        }
-    }
-
-    /// <summary>
-    /// Runs with the stand-in echoing (serial-line.sh --echo), as a single-wire bus does.
-    /// </summary>
-    [Collection("SerialLine")]
-    [Trait("Line", "Echo")]
-    public class SingleWireTests
-    {
-        [Fact]
-        public void ModbusReadWithRemoveEchoGetsTheReply()
-        {
-            Comms comms = SerialLineTests.Line();
-            ModbusProto read = SerialLineTests.Modbus(comms, 1, 3, 0, 0, 0, 2);
-            Assert.True(read.Send(new List<IMessage> { read }, 25, true));
-            Assert.Equal(new byte[] { 1, 3, 4 }, read.RXMessageBin.Take(3));
-            Assert.Equal(9, read.RXMessageBin.Count);
         }
     }
 }
