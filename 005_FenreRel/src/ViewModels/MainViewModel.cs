@@ -472,12 +472,9 @@ public class MainViewModel : INotifyPropertyChanged
     private IndItemData ShowState(DevDataItem item, IndItemData ind)
     {
         IndItemData shown = ind.Clone();
-        if (_deviceValues.TryGetValue(item.ModbusAddr, out ulong raw))
+        if (_deviceValues.TryGetValue(item.ModbusAddr, out ulong raw) && ind.IndStates.TryGetValue((int)BitField(raw, item), out string colour))
         {
-            if (ind.IndStates.TryGetValue((int)BitField(raw, item), out string colour))
-            {
-                shown.FillColor = new SolidColorBrush(Color.Parse(colour));
-            }
+            shown.FillColor = new SolidColorBrush(Color.Parse(colour));
         }
         return shown;
     }
