@@ -43,7 +43,8 @@ namespace Tests
         [Fact]
         public void LegacyBannerBusFrameHasOneLengthByte()
         {
-            var eb = new ExtendedBannerBus(null, true) { TXAddress = 0x41, TXCommand = 0x21, TXData = new List<byte> { 1, 2, 3 } };
+            var eb = new ExtendedBannerBus(null, true) { TXAddress = 0x41, TXCommand = 0x21, TXData = new List<byte> { 9 } };
+            eb.TXData = new List<byte> { 1, 2, 3 };
 
             Assert.Equal(new byte[] { 0xF4, 0x41, 0x21, 3, 1, 2, 3, 0xA0, 0xFE }, eb.TXMessageBin);
         }

@@ -59,6 +59,11 @@ namespace Tests
             ModbusProto other = Modbus(comms, 2, 3, 0x01, 0x10, 0, 1);
             Assert.False(other.Send(new List<IMessage> { other }));
             Assert.Equal(Comms.Errors.Timeout, other.RXStatus);
+
+            // A Comms set up through its properties, and a message built later on another Comms.
+            ModbusProto byProperties = Modbus(new Comms { CommPort = Port, Timeout = 500, Retries = 1 }, 1, 3, 0x01, 0x10, 0, 1);
+            new ModbusProto();
+            Assert.True(byProperties.Send(new List<IMessage> { byProperties }));
         }
 
         [Fact]
@@ -70,6 +75,7 @@ namespace Tests
             Assert.Equal(new byte[] { 0x34, 0x12, 0, 0, 90 ^ 0x34 ^ 0x12 }, write.RXMessageBin);
 
             SeldenorBusProto read = new SeldenorBusProto(comms) { CommandCode = 4, DataCode = 0x10 };
+            new SeldenorBusProto();
             Assert.True(read.Send());
             Assert.Equal(write.RXMessageBin, read.RXMessageBin);
         }
@@ -78,9 +84,14 @@ namespace Tests
         public void SyncTXRXReceivesBannerBusFramesByLengthAndRetriesUnanswered()
         {
             Comms comms = Line(2);
+            ExtendedBannerBus jump = Boot(comms, ExtendedBannerBus.Commands.AppJumpToBootProg);
+            new ExtendedBannerBus();
+            Assert.True(jump.Send(new List<IMessage> { jump }, 5, false) && jump.RXStatus == Comms.Errors.Success);
+            comms.DisposeConnection();
             ExtendedBannerBus write = Boot(comms, ExtendedBannerBus.Commands.WriteAuxNVM, new byte[] { 1, 0, 0xAB, 0xCD });
             ExtendedBannerBus read = Boot(comms, ExtendedBannerBus.Commands.ReadAuxNVM, 1, 0);
-            comms.SyncTXRX(new List<IMessage> { Boot(comms, ExtendedBannerBus.Commands.AppJumpToBootProg), write, read, Boot(comms, ExtendedBannerBus.Commands.ExitBootProgram) });
+            ExtendedBannerBus noReply = new ExtendedBannerBus(comms) { TXAddress = ExtendedBannerBus.StartAddressRange, TXCommand = (byte)ExtendedBannerBus.Commands.Ping, ExpectsResponse = false };
+            comms.SyncTXRX(new List<IMessage> { noReply, write, read, Boot(comms, ExtendedBannerBus.Commands.ExitBootProgram) });
             Assert.Equal(Comms.Errors.Success, read.RXStatus);
             Assert.Equal(128, read.RXData.Count);
             Assert.Equal(new byte[] { 0xAB, 0xCD, 0xFF }, read.RXData.Take(3));
@@ -110,10 +121,34 @@ namespace Tests
             Comms comms = new Comms();
             comms.ConfigureCommsWEth(Comms.TimeoutPolicy.None, 0, "", Comms.ConnectionType.TCP, 1, 19200, new List<int> { 2000 }, Parity.None, CancellationToken.None, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
             DXMProtocol msg = new DXMProtocol(comms) { TXCommand = 103, TXMessage = "1,2" };
+            new DXMProtocol();
             Assert.True(msg.Send(new List<IMessage> { msg }));
             listener.Stop();
             Assert.Equal("CMD01031,2\r", server.Result);
             Assert.Equal("SUCCESS\r", msg.RXMessage);
+
+            // Refused, then dropped by the other side: each next send connects anew.
+            Assert.False(comms.SetupConnection(Comms.ConnectionType.TCP));
+            listener = new TcpListener(IPAddress.Loopback, comms.IPPort);
+            listener.Start();
+            server = Task.Run(async () =>
+            {
+                using (TcpClient dropped = await listener.AcceptTcpClientAsync())
+                {
+                    await dropped.GetStream().ReadAsync(new byte[64]);
+                    dropped.Client.Close(0);
+                }
+                using TcpClient client = await listener.AcceptTcpClientAsync();
+                await client.GetStream().ReadAsync(new byte[64]);
+                await client.GetStream().WriteAsync(Encoding.ASCII.GetBytes("SUCCESS\r"));
+                return "";
+            });
+            DXMProtocol first = new DXMProtocol(comms) { TXCommand = 103, TXMessage = "" };
+            first.Send(new List<IMessage> { first });
+            DXMProtocol second = new DXMProtocol(comms) { TXCommand = 103, TXMessage = "" };
+            second.Send(new List<IMessage> { second });
+            listener.Stop();
+            Assert.Equal("SUCCESS\r", second.RXMessage);
         }
     }
 }

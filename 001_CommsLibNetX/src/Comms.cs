@@ -268,12 +268,14 @@ namespace CommsLibNetX
                 {
                     if (value != _Persistent)
                     {
-                        // Persistence is enabled only if a fresh serial port actually opens. For
-                        // TCP, or when the open fails, the flag stays false.
+                        // Persistence is enabled only if a fresh serial port actually opens; a port
+                        // that is already open is closed first. For TCP, or when the open fails,
+                        // the flag stays false.
                         if (value)
                         {
                             if (Connection == ConnectionType.Serial)
                             {
+                                _thePort?.Close();
                                 _thePort = new SerialPort();
                                 SetupSerialPort();
                                 if (_thePort.IsOpen)
@@ -357,6 +359,7 @@ namespace CommsLibNetX
             _parity = Parity.None;
             _isConnected = ConnectionType.Serial;
             _timeOut = SERIAL_TIMEOUT;
+            _rxTimeouts = new List<int>();
             _retries = 4;
             _Persistent = false;
             _VPNTimer = new Stopwatch();
@@ -635,6 +638,7 @@ namespace CommsLibNetX
             if (curType == ConnectionType.Serial)
             {
                 SetupSerialPort();
+                returnVal = _thePort.IsOpen;
             }
             else if (curType == ConnectionType.TCP)
             {
@@ -661,9 +665,11 @@ namespace CommsLibNetX
             {
                 _tcpClient = new TcpClient();
                 _tcpClient.ReceiveTimeout = 1000;
-                // The connect attempt gets 1 second. On failure the client is discarded, so a
-                // later call retries from scratch.
-                if (_tcpClient.ConnectAsync(IPAddress, IPPort).Wait(1000))
+                // The connect attempt gets 1 second. On failure (a timeout, a refused connection or
+                // an address that does not resolve) the client is discarded, so a later call
+                // retries from scratch.
+                Task connect = _tcpClient.ConnectAsync(IPAddress, IPPort);
+                if (Task.WaitAny(new[] { connect }, 1000) == 0 && connect.IsCompletedSuccessfully)
                 {
                     _tcpClient.ReceiveTimeout = Timeout;
                     _tcpClient.SendTimeout = Timeout;
@@ -725,14 +731,10 @@ namespace CommsLibNetX
         {
             if (_tcpClient is not null)
             {
-                // The client reference is cleared only when it is still connected. A dropped
-                // client stays set, so SetupTCPConn will not replace it.
-                if (_tcpClient.Connected)
-                {
-                    _tcpClient.Close();
-                    _tcpClient = null;
-                    AddToCommsBuffer(string.Format("Closed IP: " + IPAddress + ":" + IPPort.ToString()));
-                }
+                // A dropped client is closed and cleared too, so SetupTCPConn connects anew.
+                _tcpClient.Close();
+                _tcpClient = null;
+                AddToCommsBuffer(string.Format("Closed IP: " + IPAddress + ":" + IPPort.ToString()));
             }
         }
         private void TXRX(IEnumerable<IMessage> messageList)
@@ -818,14 +820,15 @@ namespace CommsLibNetX
                                 {
                                     int curSleep = (int)Comms.SERIAL_TIMEOUT;
                                     // Sleep schedule by consecutive timeout: the first sleeps 1500
-                                    // ms, the second 5000 ms, and later ones 5000 ms times a
-                                    // random value from 0 up to, but not including, the error
-                                    // count. For example, the third timeout sleeps 0 or 5000 ms.
+                                    // ms, the second 5000 or 10000 ms at random, and later ones
+                                    // 5000 ms times a random value from 0 up to, but not
+                                    // including, the error count. For example, the third timeout
+                                    // sleeps 0 or 5000 ms.
                                     switch (currentConsecutiveError)
                                     {
                                         case 1:
                                             //random
-                                            curSleep = curSleep * (_BackOff.Next(1) == 1 ? 1 : 2);
+                                            curSleep = curSleep * (_BackOff.Next(2) == 1 ? 1 : 2);
                                             break;
                                         case 0:
                                             curSleep = 1500;
@@ -870,6 +873,7 @@ namespace CommsLibNetX
                         else
                         {
                             currentMessage.RXStatus = Errors.None;
+                            outCome = ConnectionAction.Proceed;
                             break;
                         }
                     }
@@ -1035,8 +1039,9 @@ namespace CommsLibNetX
         }
         private void SerialRX(IMessage theMessage)
         {
-            // Bytes are appended to the message's existing RXMessageBin, which is not cleared
-            // here.
+            // RXMessageBin is cleared first, so a retry reads its length and data from its own
+            // reply, not from bytes an earlier attempt left.
+            theMessage.RXMessageBin.Clear();
             theMessage.RXStatus = Errors.None;
             if ((_thePort is not null) && (_thePort.IsOpen) && (StopTraffic.IsCancellationRequested == false))
             {

@@ -10,9 +10,8 @@ namespace CommsLibNetX;
 [ConnectionTypes(new Comms.ConnectionType[] {Comms.ConnectionType.Serial, Comms.ConnectionType.TCP}, DisplayName="DXM")]
 public class DXMProtocol : IMessage
 {
-    // Shared by every DXMProtocol instance. Each constructor call replaces it, so the Comms passed
-    // to the most recently built instance is the one all instances send through.
-    private static Comms _commsIfc;
+    // Each instance sends through the Comms passed to its own constructor.
+    private Comms _commsIfc;
 
     public enum Commands
     {

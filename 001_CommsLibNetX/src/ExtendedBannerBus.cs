@@ -23,9 +23,9 @@ namespace CommsLibNetX
         public static readonly byte BootAddress = 0x40;//'@';
         public static readonly byte BroadcastAddress = 0x2A;//'*';
         /// <summary>
-        /// Static, so the Comms from the last constructed instance serves every instance.
+        /// The Comms given to this instance's constructor, which it sends through.
         /// </summary>
-        private static Comms _commsIfc;
+        private Comms _commsIfc;
 
         /// <summary>
         /// Fixed-length beginning of the BannerBus frame.
@@ -243,13 +243,14 @@ namespace CommsLibNetX
                 TXDataLength = 0;
                 if (value != null)
                 {
-                    int dataStart = Convert.ToInt32(CommandIndex.DataStart);
+                    int dataStart = LegacyCommand ? Convert.ToInt32(LegacyCommandIndex.DataStart) : Convert.ToInt32(CommandIndex.DataStart);
                     if (_TXbinaryCommand.Count > dataStart)
                     {
                         _TXbinaryCommand = _TXbinaryCommand.Take(dataStart).ToList();
                     }
-                    // Data longer than 65535 bytes is truncated to fit the 16-bit length.
-                    int dataCount = Math.Min(value.Count, ushort.MaxValue);
+                    // Data longer than the length field holds (65535 bytes, or 255 in the legacy
+                    // format) is truncated to fit it.
+                    int dataCount = Math.Min(value.Count, LegacyCommand ? byte.MaxValue : ushort.MaxValue);
                     _TXbinaryCommand.AddRange(value.Take(dataCount));
                     TXDataLength = Convert.ToUInt16(dataCount);
                 }

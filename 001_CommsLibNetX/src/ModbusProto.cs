@@ -21,8 +21,8 @@ public class ModbusProto : IMessage
     }
     public byte SlaveID { get; set; }
 
-    // Static and shared: the last constructed ModbusProto decides which Comms all instances use.
-    private static Comms _commsIfc;
+    // Each ModbusProto sends through the Comms it was constructed with.
+    private Comms _commsIfc;
 
     public string TXMessage
     {

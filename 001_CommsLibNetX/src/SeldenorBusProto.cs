@@ -18,17 +18,17 @@ public class SeldenorBusProto : IMessage
     public static Byte SeldenorBusSlidDataCode { get => 0xA5; }
     public static Byte SeldenorBusResetDataCode { get => 0xFF; }
 
-    // Static, so the Comms from the last constructed SeldenorBusProto is used by all instances.
-    private static Comms _commsIfc;
+    // Each SeldenorBusProto uses the Comms it was constructed with.
+    private Comms _commsIfc;
     public string TXMessage
     {
         get
         {
             StringBuilder value = new StringBuilder();
             
-            // "D2" formats in decimal with a minimum of two digits, so the string is not fixed
-            // width. CommandCode 1 and DataCode 0xA5 give "01" then "165".
-            value.AppendFormat("{0}{1}{2}{3}", this.CommandCode.ToString("D2"), this.DataCode.ToString("D2"), this.Data1.ToString("D2"), this.Data0.ToString("D2"));
+            // "X2" gives two hex digits per byte. CommandCode 1 and DataCode 0xA5 give "01" then
+            // "A5".
+            value.AppendFormat("{0}{1}{2}{3}", this.CommandCode.ToString("X2"), this.DataCode.ToString("X2"), this.Data1.ToString("X2"), this.Data0.ToString("X2"));
             List<byte> bytes = new List<byte>();
             bytes.Add(this.CommandCode);
             bytes.Add(this.DataCode);
@@ -37,7 +37,7 @@ public class SeldenorBusProto : IMessage
             // The check value covers the four raw bytes, not the decimal text.
             int crcVal = GetCRCForString(bytes);
 
-            value.Append(crcVal.ToString("D2"));
+            value.Append(crcVal.ToString("X2"));
 
             return value.ToString();
         }
