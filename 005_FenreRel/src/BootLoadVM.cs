@@ -500,6 +500,7 @@ namespace FenreRel
                         }
                         catch (Exception ex)
                         {
+                            FWWriteFile_txt = "Failed";
                             TheDispatcher.Dispatch(() => ProgText = "");
                             TheDispatcher.Dispatch(() => BtLoadProgBarVal = 0); // reset
                             DoingWriteFWFile = false;
@@ -643,6 +644,7 @@ namespace FenreRel
                         }
                         catch (Exception ex)
                         {
+                            EEWriteFile_txt = "Failed";
                             TheDispatcher.Dispatch(() => ProgText = "");
                             TheDispatcher.Dispatch(() => BtLoadProgBarVal = 0); // reset
                             DoingWriteEEFile = false;
