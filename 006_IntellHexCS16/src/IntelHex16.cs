@@ -65,7 +65,7 @@ namespace IntellHexCS16 {
     }
 
     bool ParseIntoBytes(ref MemoryStream rByteStream, Stream rIntelHexStream, int blockSize, uint rStartAddress = 0, uint rStopAddress = 0xffffffff) {
-      var strStreamReader = new StreamReader(rIntelHexStream);
+      using var strStreamReader = new StreamReader(rIntelHexStream);
       string content = strStreamReader.ReadToEnd();
       string[] allRecords = content.Split(':');
       bool bReturn = false;
