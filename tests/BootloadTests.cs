@@ -202,7 +202,7 @@ namespace Tests
     public class BootloadOtherChipTests
     {
         [Fact]
-        public void GetSettingsFindsNoChipAndWritesOnlyClearTheBusyState()
+        public void GetSettingsFindsNoChipSoWritesOnlyClearTheBusyStateAndReadFails()
         {
             using BootPage page = new BootPage(singleWire: true);
             page.Run(page.VM.GetBootloaderSettingsCMD);
@@ -213,6 +213,8 @@ namespace Tests
             page.Run(page.VM.WriteFWFileToDevCMD, file);
             page.Run(page.VM.WriteEEFileToDevCMD, file);
             Assert.Null(page.VM.FWWriteFile_txt ?? page.VM.EEWriteFile_txt);
+            page.Run(page.VM.ReadFWFileFromDevCMD);
+            Assert.Equal("Failed Read", page.VM.FWFileRead_txt);
             Assert.False(page.VM.ShowBTLoadProgBar);
             List<string> log = page.Host.Dispatcher.Invoke(() => ((FenreRel.ViewModels.MainViewModel)Shell.Current.BindingContext).CommsIfc.CommsBuffer.ToList());
             Assert.DoesNotContain(log, l => l.Contains("Sending: f44021") || l.Contains("Sending: f44023"));

@@ -393,8 +393,7 @@ namespace FenreRel
                 var savefileName = result.FilePath;
 
                 // The whole firmware image is read on a worker thread; the call returns the bytes
-                // directly with no success flag, so a failed read shows up only through the file
-                // build below.
+                // directly with no success flag, and an empty list when the read failed.
                 List<byte> hxFile = await Task.Run(() => Bootloader.BannerBus_ReadEntireHex(_mainViewModel.CommsIfc, _mainViewModel.CommPort, _mainViewModel.BaudRate, Utils.StrToParity(_mainViewModel.ParitySelection), true));
 
                 // reset prog bar, msg area
@@ -408,7 +407,7 @@ namespace FenreRel
                 fileToWrite.EepromSize = Bootloader.CurrentBootloader.FirmwareSize;
                 // The hex file is written over the path chosen in the save dialog; the empty
                 // stream passed to SaveAsync only creates the file and picks its name.
-                if (fileToWrite.BuildIntelHexStream(ref savefileName, Convert.ToUInt32(Bootloader.CurrentBootloader.MinFWAddress), Convert.ToUInt32(Bootloader.CurrentBootloader.MaxFWAddress)) == true)
+                if (hxFile.Count > 0 && fileToWrite.BuildIntelHexStream(ref savefileName, Convert.ToUInt32(Bootloader.CurrentBootloader.MinFWAddress), Convert.ToUInt32(Bootloader.CurrentBootloader.MaxFWAddress)) == true)
                 {
                     DoingReadFWFile = false;
                     string fileNameStr = Path.GetFileName(savefileName);
