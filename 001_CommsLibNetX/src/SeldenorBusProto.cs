@@ -34,7 +34,7 @@ public class SeldenorBusProto : IMessage
             bytes.Add(this.DataCode);
             bytes.Add(this.Data1);
             bytes.Add(this.Data0);
-            // The check value covers the four raw bytes, not the decimal text.
+            // The check value covers the four raw bytes, not the hex text.
             int crcVal = GetCRCForString(bytes);
 
             value.Append(crcVal.ToString("X2"));

@@ -52,8 +52,8 @@ namespace IntellHexCS16 {
     }
 
     /// <summary>
-    /// Opens the file for reading and parses it through the stream overload. The FileStream is not
-    /// disposed here.
+    /// Opens the file for reading and parses it through the stream overload, whose reader closes the
+    /// FileStream, also when a record throws.
     /// </summary>
     public bool ParseIntelHexStream(ref string rIntelHexPath, int blockSize, uint rStartAddress = 0, uint rStopAddress = 0xffffffff) {
       FileStream fileStream = new FileStream(rIntelHexPath, FileMode.Open, FileAccess.Read);
