@@ -131,7 +131,7 @@ namespace Tests
             Assert.False(comms.SetupConnection(Comms.ConnectionType.TCP));
             listener = new TcpListener(IPAddress.Loopback, comms.IPPort);
             listener.Start();
-            server = Task.Run(async () =>
+            Task dropThenReply = Task.Run(async () =>
             {
                 using (TcpClient dropped = await listener.AcceptTcpClientAsync())
                 {
@@ -141,12 +141,12 @@ namespace Tests
                 using TcpClient client = await listener.AcceptTcpClientAsync();
                 await client.GetStream().ReadAsync(new byte[64]);
                 await client.GetStream().WriteAsync(Encoding.ASCII.GetBytes("SUCCESS\r"));
-                return "";
             });
             DXMProtocol first = new DXMProtocol(comms) { TXCommand = 103, TXMessage = "" };
             first.Send(new List<IMessage> { first });
             DXMProtocol second = new DXMProtocol(comms) { TXCommand = 103, TXMessage = "" };
             second.Send(new List<IMessage> { second });
+            dropThenReply.Wait();
             listener.Stop();
             Assert.Equal("SUCCESS\r", second.RXMessage);
         }
