@@ -17,7 +17,7 @@ namespace CommsLibNetX
         private int _timeOut;
         private List<int> _rxTimeouts;
         private Parity _parity;
-        private ConnectionType _isConnected;
+        private ConnectionType _connectionType;
         private int _retries;
         private SerialPort? _thePort;
         private TcpClient? _tcpClient;
@@ -220,7 +220,7 @@ namespace CommsLibNetX
             {
                 lock (_PropLock)
                 {
-                    return _isConnected;
+                    return _connectionType;
                 }
             }
             set
@@ -236,7 +236,7 @@ namespace CommsLibNetX
                     }
                     // Changing the connection type while persistent clears persistence, which
                     // closes a persistent serial port.
-                    if ((value != _isConnected) && (PersistentComms))
+                    if ((value != _connectionType) && (PersistentComms))
                     {
                         PersistentComms = false;
                     }
@@ -244,11 +244,11 @@ namespace CommsLibNetX
                     // Only Serial and TCP are kept; any other value becomes None.
                     if ((value == ConnectionType.Serial) || (value == ConnectionType.TCP))
                     {
-                        _isConnected = value;
+                        _connectionType = value;
                     }
                     else
                     {
-                        _isConnected = ConnectionType.None;
+                        _connectionType = ConnectionType.None;
                     }
                 }
             }
@@ -357,7 +357,7 @@ namespace CommsLibNetX
             _commPort = "";
             _baudRate = 19200;
             _parity = Parity.None;
-            _isConnected = ConnectionType.Serial;
+            _connectionType = ConnectionType.Serial;
             _timeOut = SERIAL_TIMEOUT;
             _rxTimeouts = new List<int>();
             _retries = 4;
@@ -455,7 +455,7 @@ namespace CommsLibNetX
             _removeEcho = removeEcho;
             // The DXM path needs a port that is already open. Unlike SynchronousTXRX, it never
             // opens one itself.
-            if ((_isConnected == ConnectionType.Serial) && (SerialPort.GetPortNames().Contains(_commPort)))
+            if ((_connectionType == ConnectionType.Serial) && (SerialPort.GetPortNames().Contains(_commPort)))
             {
                 //Check if port is open
                 if ((_thePort is not null) && (_thePort.IsOpen))
@@ -499,7 +499,7 @@ namespace CommsLibNetX
                     AddToCommsBuffer("Serial port closed");
                 }
             }
-            else if (_isConnected == ConnectionType.TCP)
+            else if (_connectionType == ConnectionType.TCP)
             {
                 if ((_tcpClient is not null) && (_tcpClient.Connected))
                 {
@@ -521,7 +521,7 @@ namespace CommsLibNetX
                     }
                 }
             }
-            else if (_isConnected == ConnectionType.None)
+            else if (_connectionType == ConnectionType.None)
             {
                 AddToCommsBuffer("Not connected to a device yet.");
             }
@@ -545,7 +545,7 @@ namespace CommsLibNetX
         }
         private void SynchronousTXRX(IEnumerable<IMessage> messageList)
         {
-            if ((_isConnected == ConnectionType.Serial) && (SerialPort.GetPortNames().Contains(_commPort)))
+            if ((_connectionType == ConnectionType.Serial) && (SerialPort.GetPortNames().Contains(_commPort)))
             {
                 _SendData = SerialTX;
                 _ReceiveData = SerialRX;
@@ -580,14 +580,14 @@ namespace CommsLibNetX
                         
                 }
             }
-            else if (_isConnected == ConnectionType.None)
+            else if (_connectionType == ConnectionType.None)
             {
                 AddToCommsBuffer("Connect to a device first!");
             }
         }
         private void SynchronousTXRX_NoDispose(IEnumerable<IMessage> messageList)
         {
-            if ((_isConnected == ConnectionType.Serial) && (SerialPort.GetPortNames().Contains(_commPort)))
+            if ((_connectionType == ConnectionType.Serial) && (SerialPort.GetPortNames().Contains(_commPort)))
             {
                 _SendData = SerialTX;
                 _ReceiveData = SerialRX;
@@ -618,7 +618,7 @@ namespace CommsLibNetX
                         
                 }
             }
-            else if (_isConnected == ConnectionType.None)
+            else if (_connectionType == ConnectionType.None)
             {
                 AddToCommsBuffer("Connect to a device first!");
             }
@@ -798,7 +798,7 @@ namespace CommsLibNetX
                                         break;
                                     }
                                 }
-                                int curSleep = (int)Comms.SERIAL_TIMEOUT;
+                                int curSleep = Comms.SERIAL_TIMEOUT;
                                 AddToCommsBuffer(string.Format("QFULL - sleep for {0}s", curSleep / 1000.0));
                                 if ((StopTraffic.IsCancellationRequested == false) && (!IgnoreCancellation))
                                 {
@@ -818,7 +818,7 @@ namespace CommsLibNetX
                             {
                                 if (HandleTimeouts == TimeoutPolicy.LinearBackOff)
                                 {
-                                    int curSleep = (int)Comms.SERIAL_TIMEOUT;
+                                    int curSleep = Comms.SERIAL_TIMEOUT;
                                     // Sleep schedule by consecutive timeout: the first sleeps 1500
                                     // ms, the second 5000 or 10000 ms at random, and later ones
                                     // 5000 ms times a random value from 0 up to, but not
@@ -1111,7 +1111,7 @@ namespace CommsLibNetX
                     //added this to slow the loop down a bit for USB serial and long length data
                     System.Threading.Thread.Sleep(2);
                 }
-                while ((timeoutTimer.ElapsedMilliseconds < (double)_timeOut) && (StopTraffic.IsCancellationRequested == false));
+                while ((timeoutTimer.ElapsedMilliseconds < _timeOut) && (StopTraffic.IsCancellationRequested == false));
                 if (recopDone == false)
                 {
                     RXMessageUpdate(theMessage, "Timeout");
@@ -1200,7 +1200,7 @@ namespace CommsLibNetX
                     }
                     System.Threading.Thread.Sleep(curSleep);
                 }
-                while ((timeoutTimer.ElapsedMilliseconds < (double)_timeOut) && (recopDone == false) && (StopTraffic.IsCancellationRequested == false));
+                while ((timeoutTimer.ElapsedMilliseconds < _timeOut) && (recopDone == false) && (StopTraffic.IsCancellationRequested == false));
                 if (recopDone == false)
                 {
                     RXMessageUpdate(theMessage, "Timeout");
@@ -1315,7 +1315,7 @@ namespace CommsLibNetX
                     }
 
                 }
-                while ((timeoutTimer.ElapsedMilliseconds < (double)tempTimeout) && (recopDone == false) && (StopTraffic.IsCancellationRequested == false));
+                while ((timeoutTimer.ElapsedMilliseconds < tempTimeout) && (recopDone == false) && (StopTraffic.IsCancellationRequested == false));
                 if (recopDone == false)
                 {
                     RXMessageUpdate(theMessage, "Timeout");

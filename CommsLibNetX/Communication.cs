@@ -95,9 +95,9 @@ namespace CommsLibNetX
         public static int Calc_CRC(byte[] buf)
         {
             ushort sum = 0xFFFF;
-            for (int i = 0; i < (int)buf.Length; i++)
+            for (int i = 0; i < buf.Length; i++)
             {
-                sum ^= (byte)buf[i];
+                sum ^= buf[i];
                 for (ushort j = 8; j > 0; j--)
                 {
                     if ((sum & 1) != 0)

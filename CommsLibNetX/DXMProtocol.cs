@@ -208,8 +208,7 @@ public class DXMProtocol : IMessage
     {
         byte[] toCalc = System.Text.Encoding.ASCII.GetBytes(curSubStr);
 
-        int crcVal = CRCHelper.Calc_CRC(toCalc);
-        return crcVal;
+        return CRCHelper.Calc_CRC(toCalc);
     }
     
 }

@@ -12,11 +12,10 @@ namespace CommsLibNetX;
 public class SeldenorBusProto : IMessage
 {
     private List<Byte> _rxMessageBin;
-    // These four data codes have the same values as the private GB constants below.
-    public static Byte SeldenorBusParityDataCode { get => 0xA1; }
-    public static Byte SeldenorBusBaudRateDataCode { get => 0xA0; }
-    public static Byte SeldenorBusSlidDataCode { get => 0xA5; }
-    public static Byte SeldenorBusResetDataCode { get => 0xFF; }
+    public static Byte SeldenorBusParityDataCode { get => GBParity; }
+    public static Byte SeldenorBusBaudRateDataCode { get => GBBaudRate; }
+    public static Byte SeldenorBusSlidDataCode { get => GBSlid; }
+    public static Byte SeldenorBusResetDataCode { get => GBReset; }
 
     // Each SeldenorBusProto uses the Comms it was constructed with.
     private Comms _commsIfc;
@@ -35,9 +34,9 @@ public class SeldenorBusProto : IMessage
             bytes.Add(this.Data1);
             bytes.Add(this.Data0);
             // The check value covers the four raw bytes, not the hex text.
-            int crcVal = GetCRCForString(bytes);
+            int checkValue = GetCheckValue(bytes);
 
-            value.Append(crcVal.ToString("X2"));
+            value.Append(checkValue.ToString("X2"));
 
             return value.ToString();
         }
@@ -59,9 +58,9 @@ public class SeldenorBusProto : IMessage
             bytes.Add(this.DataCode);
             bytes.Add(this.Data1);
             bytes.Add(this.Data0);
-            int crcVal = GetCRCForString(bytes);
+            int checkValue = GetCheckValue(bytes);
             // The cast keeps only the low 8 bits of the check value.
-            bytes.Add((byte)crcVal);
+            bytes.Add((byte)checkValue);
             return bytes;
         }
         set => throw new NotImplementedException();
@@ -263,7 +262,7 @@ public class SeldenorBusProto : IMessage
     }
     // Only the first four bytes are checked; extra bytes are ignored. Fewer than four bytes yields
     // 0 rather than an error.
-    private int GetCRCForString(List<byte> vals)
+    private int GetCheckValue(List<byte> vals)
     {
         List<byte> toTest = new List<byte>();
         if (vals.Count >= 4)
@@ -272,8 +271,7 @@ public class SeldenorBusProto : IMessage
             {
                 toTest.Add(vals[j]);
             }
-            int xorVal = CRCHelper.Calc_SeldenorBusXORVal(toTest.ToArray());
-            return xorVal;
+            return CRCHelper.Calc_SeldenorBusXORVal(toTest.ToArray());
         }
             return 0;
     }
