@@ -82,9 +82,8 @@ namespace IntellHexCS16 {
 
           var trimmedRecord = rLineRecord.Trim();
           // The split on ':' leaves the first field as record length, then a 4-digit address and a
-          // 2-digit record type at offset 6; the type drives the switch below, despite the
-          // variable name.
-          byte byChecksum = Convert.ToByte(trimmedRecord.Substring(6, 2), 16); // record type
+          // 2-digit record type at offset 6; the type drives the switch below.
+          byte byRecordType = Convert.ToByte(trimmedRecord.Substring(6, 2), 16); // record type
           var byteCount = Convert.ToByte(trimmedRecord.Substring(0, 2), 16);
           ushort iAddress = Convert.ToUInt16(trimmedRecord.Substring(2, 4), 16);
 
@@ -94,16 +93,16 @@ namespace IntellHexCS16 {
           // send iOffset instead to keep the current offset for extended addressing
           // iOffset used as the passed in value for just extended address records
           var uCorrectedAddress = uOffset + iAddress;
-          bool bBreakWhileLoop = false;
+          bool bEndOfFile = false;
 
-          switch (byChecksum) { // use record type
+          switch (byRecordType) { // use record type
             case 00: // record data
 
               // Gaps between data records are filled with zeros up to the record's corrected
               // address. If the address is below the current length, nothing is filled and the
               // bytes are appended at the end, not at that address.
               for (int i = (int)uCorrectedAddress; rByteStream.Length < i; rByteStream.WriteByte(0x00)) ; // add 0's to bytestream until address of next data line is met
-              for (int iRecordLoop = 0, iRecordLoopDataPosition = byteCount - 1; iRecordLoop <= iRecordLoopDataPosition; iRecordLoop++) {
+              for (int iRecordLoop = 0, iRecordLoopEnd = byteCount - 1; iRecordLoop <= iRecordLoopEnd; iRecordLoop++) {
                 // combine every two bytes into one to get a byte as the data
                 rByteStream.WriteByte(Convert.ToByte(strData[2 * iRecordLoop] + strData[2 * iRecordLoop + 1].ToString(), 16));
               }
@@ -115,7 +114,7 @@ namespace IntellHexCS16 {
                 rByteStream.WriteByte(0x00); // ++ is not needed as it is done automatically
               }
 
-            bBreakWhileLoop = true;
+            bEndOfFile = true;
 
             break;
 
@@ -130,16 +129,16 @@ namespace IntellHexCS16 {
 
           // An end-of-file record ends parsing before its own checksum is checked, and bReturn
           // keeps the value set by the previous record.
-          if (bBreakWhileLoop) { break; } // the above byte copy until End-Of-File has been reached. Break;
+          if (bEndOfFile) { break; } // the above byte copy until End-Of-File has been reached. Break;
 
           // The checksum is checked only after the record has been applied, so a data record with
           // a bad checksum has already been written into the byte stream when parsing stops and
           // returns false.
-          var strChecksum = Convert.ToByte(trimmedRecord.Substring(trimmedRecord.Length - 2, 2), 16); // last two characters of record are the checksum
+          var byRecordChecksum = Convert.ToByte(trimmedRecord.Substring(trimmedRecord.Length - 2, 2), 16); // last two characters of record are the checksum
           var strRecord = trimmedRecord.Substring(0, trimmedRecord.Length - 2); // everything execpt checksum
-          var iCalcChecksum = CalculateRecordChecksum(strRecord); // calculate the checksum using the record
+          var byCalcChecksum = CalculateRecordChecksum(strRecord); // calculate the checksum using the record
 
-          if (strChecksum != iCalcChecksum) // if the two checksums do not match exit the parse
+          if (byRecordChecksum != byCalcChecksum) // if the two checksums do not match exit the parse
           {
             bReturn = false;
             break;
@@ -178,10 +177,9 @@ namespace IntellHexCS16 {
       string strLineRecord = "";
       uint i16bit = 0;
       int array_length;
-      int indexStart = 0;
       // Throws if no array has been parsed, loaded or generated, because this call is outside the
       // try block.
-      array_length = memoryByteArray.GetLength(indexStart);
+      array_length = memoryByteArray.GetLength(0);
 
       try {
         // Any existing file is deleted first, so the check that follows always finds no file and
@@ -215,7 +213,7 @@ namespace IntellHexCS16 {
           for (lineNum = 0; lineNum <= (0xffff); lineNum += 0x10) {
             // Write 16 bytes of data at a time, IF not the end of the array
             if (((((lineNum + 0xf)))) <= (array_length - 1)) {
-              for (int rLoop = (int)(lineNum), rLoopDataPosition = (int)((lineNum + 0xf)); rLoop <= rLoopDataPosition; rLoop += 1)
+              for (int rLoop = (int)(lineNum), rLoopEnd = (int)((lineNum + 0xf)); rLoop <= rLoopEnd; rLoop += 1)
                 strLineRecord += Conversion.Hex(memoryByteArray.GetValue(rLoop)).PadLeft(2, '0');
               strLineRecord = "10" + Conversion.Hex(uLineNumLoop).PadLeft(4, '0') + "00" + strLineRecord;
               strLineRecord += Conversion.Hex(CalculateRecordChecksum(strLineRecord)).PadLeft(2, '0');
@@ -235,7 +233,7 @@ namespace IntellHexCS16 {
           // of the segment will have as many bytes as needed to get us to the 0x10000 offset boundary, so the next
           // calculation of the extended address record will be correct.
 
-          for (int segment = (int)(0x10000); segment <= (array_length - 1); segment += 0x10000) {
+          for (int segment = 0x10000; segment <= (array_length - 1); segment += 0x10000) {
 
             // Sets up the next extended address record
             extAddress = (uint)(Math.Round((uLineNumLoop / 16.0)));
@@ -253,7 +251,7 @@ namespace IntellHexCS16 {
             if (((((i16bit + 0xffff)))) <= (array_length - 1)) {
               for (i16bit = (uint)(segment); i16bit <= ((((segment + 0xffff)))); i16bit += 0x10) {
                 if (((((i16bit + 0xf)))) <= (array_length - 1)) {
-                  for (int rLoop = (int)(i16bit), rLoopDataPosition = (int)((i16bit + 0xf)); rLoop <= rLoopDataPosition; rLoop += 1)
+                  for (int rLoop = (int)(i16bit), rLoopEnd = (int)((i16bit + 0xf)); rLoop <= rLoopEnd; rLoop += 1)
                     strLineRecord += Conversion.Hex(memoryByteArray.GetValue(rLoop)).PadLeft(2, '0');
 
                   // Extended address will always be four characters since it is preceded by a 0
@@ -273,7 +271,7 @@ namespace IntellHexCS16 {
 
                   // Create and write the last record of the array
                   var iLastDataLineCount = 0;
-                  for (int rLoop = (int)(i16bit), rLoopDataPosition = (int)(array_length - 1); rLoop <= rLoopDataPosition; rLoop += 1) {
+                  for (int rLoop = (int)(i16bit), rLoopEnd = array_length - 1; rLoop <= rLoopEnd; rLoop += 1) {
                     strLineRecord += Conversion.Hex(memoryByteArray.GetValue(rLoop)).PadLeft(2, '0');
                     iLastDataLineCount++;
                   }
@@ -295,7 +293,7 @@ namespace IntellHexCS16 {
               // Create and write last (only) set of data segments
               for (i16bit = (uint)(segment); i16bit <= (array_length - 1); i16bit += 0x10) {
                 if (((((i16bit + 0xf)))) <= (array_length - 1)) {
-                  for (int rLoop = (int)(i16bit), rLoopDataPosition = (int)((i16bit + 0xf)); rLoop <= rLoopDataPosition; rLoop += 1)
+                  for (int rLoop = (int)(i16bit), rLoopEnd = (int)((i16bit + 0xf)); rLoop <= rLoopEnd; rLoop += 1)
                     strLineRecord += Conversion.Hex(memoryByteArray.GetValue(rLoop)).PadLeft(2, '0');
                   strExtAdd = Conversion.Hex(uLineNumLoop);
                   strLineRecord = "10" + Strings.Right(strExtAdd, 4) + "00" + strLineRecord;
@@ -308,7 +306,7 @@ namespace IntellHexCS16 {
                 }
                 else {
                   var iLastDataLineCount = 0;
-                  for (int rLoop = (int)(i16bit), rLoopDataPosition = (int)(array_length - 1); rLoop <= rLoopDataPosition; rLoop += 1) {
+                  for (int rLoop = (int)(i16bit), rLoopEnd = array_length - 1; rLoop <= rLoopEnd; rLoop += 1) {
                     strLineRecord += Conversion.Hex(memoryByteArray.GetValue(rLoop)).PadLeft(2, '0');
                     iLastDataLineCount++;
                   }
@@ -339,10 +337,10 @@ namespace IntellHexCS16 {
           writeIntelHexStream.Write(Environment.NewLine);
           strLineRecord = "";
 
-          for (i16bit = (uint)0; i16bit <= (array_length - 1); i16bit += 0x10) {
+          for (i16bit = 0; i16bit <= (array_length - 1); i16bit += 0x10) {
             // Write 16 bytes of data at a time, IF not the end of the array
             if (((((i16bit + 0xf)))) <= (array_length - 1)) {
-              for (int rLoop = (int)(i16bit), rLoopDataPosition = (int)((i16bit + 0xf)); rLoop <= rLoopDataPosition; rLoop += 1)
+              for (int rLoop = (int)(i16bit), rLoopEnd = (int)((i16bit + 0xf)); rLoop <= rLoopEnd; rLoop += 1)
                 strLineRecord += Conversion.Hex(memoryByteArray.GetValue(rLoop)).PadLeft(2, '0');
               strLineRecord = "10" + Conversion.Hex(uLineNumLoop).PadLeft(4, '0') + "00" + strLineRecord;
               strLineRecord += Conversion.Hex(CalculateRecordChecksum(strLineRecord)).PadLeft(2, '0');
@@ -355,7 +353,7 @@ namespace IntellHexCS16 {
             else {
               // Create and write the last record of the array
               var iLastDataLineCount = 0;
-              for (int rLoop = (int)(i16bit), rLoopDataPosition = (int)(array_length - 1); rLoop <= rLoopDataPosition; rLoop += 1) {
+              for (int rLoop = (int)(i16bit), rLoopEnd = array_length - 1; rLoop <= rLoopEnd; rLoop += 1) {
                 strLineRecord += Conversion.Hex(memoryByteArray.GetValue(rLoop)).PadLeft(2, '0');
                 iLastDataLineCount++;
               }
@@ -386,12 +384,12 @@ namespace IntellHexCS16 {
     }
 
     public bool binaryFileGenerator() {
-      string strFileName = "";
+      string strBinFilename = "";
       try {
         // Binary file using same name as hex but with bin extension
-        strFileName = Strings.Left(strFilename, strFilename.Length - 4) + ".bin";
+        strBinFilename = Strings.Left(strFilename, strFilename.Length - 4) + ".bin";
 
-        File.WriteAllBytes(strFileName, memoryByteArray);
+        File.WriteAllBytes(strBinFilename, memoryByteArray);
       }
       catch (Exception ex) {
         Interaction.MsgBox(ex.Message, MsgBoxStyle.ApplicationModal);
@@ -445,17 +443,16 @@ namespace IntellHexCS16 {
       var xws = new XmlWriterSettings();
       xws.Indent = true;
       xws.NamespaceHandling = NamespaceHandling.OmitDuplicates;
-      var strIntelHexWriter = XmlWriter.Create(rFilename, xws);
+      var intelHexXmlWriter = XmlWriter.Create(rFilename, xws);
       var intelHexXmlSerializer = new DataContractSerializer(typeof(IntelHex16));
       // The filename is stored before writing, but it is not a DataMember, so it is not part of
       // the XML. Only the byte array, the EEPROM size and the flag are serialized.
       strFilename = rFilename;
-      intelHexXmlSerializer.WriteObject(strIntelHexWriter, this);
-      strIntelHexWriter.Close();
+      intelHexXmlSerializer.WriteObject(intelHexXmlWriter, this);
+      intelHexXmlWriter.Close();
     }
 
     public static IntelHex16 DeserializeFromXML(string rFilename) {      
-      var tempXmlDataReader = new XmlReaderSettings();
       var objXMLreader = XmlReader.Create(rFilename);
 
       IntelHex16 objIntelHex16 = null;
@@ -463,7 +460,7 @@ namespace IntellHexCS16 {
       try {
         var objDeserializer = new DataContractSerializer(typeof(IntelHex16));
         objIntelHex16 = (IntelHex16)objDeserializer.ReadObject(objXMLreader, true);
-        // XmlFilename is set to the file that was read, because it is not stored in the XML.
+        // strFilename is set to the file that was read, because it is not stored in the XML.
         objIntelHex16.strFilename = rFilename;
       }
       catch (System.Runtime.Serialization.SerializationException ex) {
@@ -482,19 +479,17 @@ namespace IntellHexCS16 {
       ushort uTotal = 0;
       // Steps two hex characters per byte, incrementing once in the header and once in the body;
       // the record string must have an even length.
-      for (int rLoop = 0, rLoopDataPosition = rRecord.Length - 1; rLoop <= rLoopDataPosition; rLoop++) {
+      for (int rLoop = 0, rLoopEnd = rRecord.Length - 1; rLoop <= rLoopEnd; rLoop++) {
         var bByte = Convert.ToByte(rRecord[rLoop] + rRecord[rLoop + 1].ToString(), 16);
         // The ushort total wraps past 0xFFFF, but only its low byte matters for the checksum, so
         // the wrap has no effect.
-        uTotal += (ushort)bByte;
+        uTotal += bByte;
         rLoop++;
       }
 
       // Two's complement of the byte sum: for bytes 02 00 00 02 00 00, the sum 0x04 gives 0xFF -
       // 0x04 + 1 = 0xFC.
-      UInt16 ii = (UInt16)((((((0xff - uTotal)) & 0xff) + 1))); // checksum math formula!
-
-      return (byte)ii;
+      return (byte)((((((0xff - uTotal)) & 0xff) + 1))); // checksum math formula!
     }
   }
 }
