@@ -93,7 +93,7 @@ namespace FenreRel
             thePack.Start();
 
             thePack.MessageFormat = Comms.PacketFormat.Asynchronous;
-            thePack.TXCommand = 3;
+            thePack.TXCommand = (int)ModbusProto.Commands.ReadHoldingRegs;
             thePack.Payload.Add(regMSB);
             thePack.Payload.Add(regLSB);
             // The register count goes in as a 16-bit big-endian value whose high byte is always 0.
@@ -158,7 +158,7 @@ namespace FenreRel
             thePack.Start();
 
             thePack.MessageFormat = Comms.PacketFormat.Asynchronous;
-            thePack.TXCommand = 16;
+            thePack.TXCommand = (int)ModbusProto.Commands.WriteHoldingRegs;
 
             thePack.SlaveID = (byte)slaveID;
 
@@ -172,9 +172,9 @@ namespace FenreRel
             thePack.Payload.Add((byte)(numRegs*2));
 
             // The bytes are appended in the given order, with no endian conversion done here.
-            foreach(var byte1 in databytes)
+            foreach(var dataByte in databytes)
             {
-                thePack.Payload.Add(byte1);
+                thePack.Payload.Add(dataByte);
             }
             
 

@@ -90,18 +90,18 @@ namespace SnapSignalDev
             return Task.Run(() =>     // start ASYNC SEND Lambda expression - asynchronous mess
             {
                 string retStatus = "Failed";    // default is comm error
-                // Any type containing "serial" (case-insensitive) maps to 1; everything else,
-                // including null-free unknown strings, is treated as 2 (TCP). A null
+                // Any type containing "serial" (case-insensitive) maps to Serial; everything else,
+                // including null-free unknown strings, is treated as TCP. A null
                 // connectionType throws inside the task.
-                int inttype = connectionType.ToLower().Contains("serial") ? 1 : 2;
+                Comms.ConnectionType connType = connectionType.ToLower().Contains("serial") ? Comms.ConnectionType.Serial : Comms.ConnectionType.TCP;
 
                 // The timeout is passed in milliseconds, so 5 seconds becomes 5000. _token is
                 // never assigned from _source here, so it is the default token.
-                _commsInterface.ConfigureCommsWEcho(Comms.TimeoutPolicy.GUIINTERRUPT, 0, commPort, (Comms.ConnectionType)inttype, retries,
+                _commsInterface.ConfigureCommsWEcho(Comms.TimeoutPolicy.GUIINTERRUPT, 0, commPort, connType, retries,
                                       baudRate, new List<int> { TimeoutSecs * 1000 }, parity, _token,
                                       ipAddr, ipPort, removeEcho);
 
-                var retPackets = new List<IMessage>();
+                var sendPackets = new List<IMessage>();
 
                 // Probe message: function 3 reading 2 registers from address 0, only to confirm
                 // the device answers.
@@ -110,17 +110,17 @@ namespace SnapSignalDev
                 msg.Start();        // all comms classes must call start before send
                 msg.MessageFormat = Comms.PacketFormat.HEX;
                 msg.SlaveID = (byte)slaveID;
-                msg.TXCommand = 3;
+                msg.TXCommand = (int)ModbusProto.Commands.ReadHoldingRegs;
                 msg.Payload.Add((byte)0);
                 msg.Payload.Add((byte)0);
                 msg.Payload.Add((byte)0);
                 msg.Payload.Add((byte)2);          // read 2 regs
-                retPackets.Clear();
-                retPackets.Add(msg);
+                sendPackets.Clear();
+                sendPackets.Add(msg);
 
                 // The shared comms channel is assumed to be open already; this call neither opens
                 // nor disposes it.
-                bool retb = msg.Send_NoOpenDispose(retPackets, 25, removeEcho);     // assume not needed to open/close in the typical case
+                bool retb = msg.Send_NoOpenDispose(sendPackets, 25, removeEcho);     // assume not needed to open/close in the typical case
 
                 // process response
                 if (retb)
@@ -200,10 +200,10 @@ namespace SnapSignalDev
         public List<byte> ReadModbusHoldingRegs(int slaveID, int startAddr, byte numRegs)
         {
             ModbusProto msg = new (_commsInterface); // ESL3310 Acquisition request Modbus functiin Code 3
-            List<IMessage> retPackets = new ();
+            List<IMessage> sendPackets = new ();
             msg.MessageFormat = Comms.PacketFormat.HEX;
             msg.SlaveID = (byte)slaveID;
-            msg.TXCommand = 3;
+            msg.TXCommand = (int)ModbusProto.Commands.ReadHoldingRegs;
             // Splits the address big-endian into two bytes. Example: 300 gives high 1 and low 44
             // (1 × 256 + 44). Addresses above 65535 or below 0 do not fit the two bytes.
             int reg_high = startAddr / 256;
@@ -215,9 +215,9 @@ namespace SnapSignalDev
             // caps a read at 125 registers.
             msg.Payload.Add((byte)0);       // nums regs can't be greater than 125
             msg.Payload.Add(numRegs);
-            retPackets.Add(msg);
+            sendPackets.Add(msg);
 
-            bool retb = msg.Send_NoOpenDispose(retPackets, 25, _removeEcho);     // assume not needed to open/close in the typical case
+            msg.Send_NoOpenDispose(sendPackets, 25, _removeEcho);     // assume not needed to open/close in the typical case
             // Returned whether or not the send succeeded, since the send result is not checked;
             // callers must validate the reply themselves.
             return msg.RXMessageBin;
@@ -255,7 +255,7 @@ namespace SnapSignalDev
             List<IMessage> sendPackets = new();
             msg.MessageFormat = Comms.PacketFormat.HEX;
             msg.SlaveID = (byte)slaveID;
-            msg.TXCommand = 16;
+            msg.TXCommand = (int)ModbusProto.Commands.WriteHoldingRegs;
             int reg_high = startAddr / 256;
             int reg_low = startAddr - reg_high * 256;
             msg.Payload.Clear();
@@ -295,7 +295,7 @@ namespace SnapSignalDev
             List<IMessage> sendPackets = new();
             msg.MessageFormat = Comms.PacketFormat.HEX;
             msg.SlaveID = (byte)slaveID;
-            msg.TXCommand = 16;
+            msg.TXCommand = (int)ModbusProto.Commands.WriteHoldingRegs;
             int reg_high = startAddr / 256;
             int reg_low = startAddr - reg_high * 256;
             msg.Payload.Clear();
