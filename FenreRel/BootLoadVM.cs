@@ -439,8 +439,7 @@ namespace FenreRel
                 // GetBootloaderSettingsCMD.
                 if (hexFile.ParseIntelHexStream(ref hFileName, Bootloader.CurrentBootloader.Blocksize, Convert.ToUInt32(Bootloader.CurrentBootloader.MinFWAddress), Convert.ToUInt32(Bootloader.CurrentBootloader.MaxFWAddress)) == true)
                 {
-                    string vers = await Task.Run(() => Bootloader.GetHexNumberAndVersionFromFile(new List<byte>(hexFile.ByteArray)));
-                    FWFileVers_txt = vers;
+                    FWFileVers_txt = await Task.Run(() => Bootloader.GetHexNumberAndVersionFromFile(new List<byte>(hexFile.ByteArray)));
                 }
             }
         }

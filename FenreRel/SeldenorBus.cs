@@ -22,9 +22,9 @@ namespace FenreRel
         /// The comms interface defaults to null, and every operation calls into it, so a real
         /// instance must be supplied here or through UpdateComms before use.
         /// </summary>
-        public SeldenorBus(Comms _commsIfc = null, string commPort = "COM3", string baudRate="19200", Parity paritySel = Parity.None, int slaveID = 1, bool removeEcho=false)
+        public SeldenorBus(Comms commsIfc = null, string commPort = "COM3", string baudRate="19200", Parity paritySel = Parity.None, int slaveID = 1, bool removeEcho=false)
         {
-            _comms = _commsIfc;
+            _comms = commsIfc;
             _commPort = commPort;
             _baudRate = baudRate;
             _parity = paritySel;
@@ -36,9 +36,9 @@ namespace FenreRel
         /// Replaces every setting at once, and omitted arguments fall back to their defaults, not
         /// to the current values. The next call reconfigures the port with these values.
         /// </summary>
-        public void UpdateComms(Comms _commsIfc = null, string commPort = "COM3", string baudRate = "19200", Parity paritySel = Parity.None, int slaveID = 1, bool removeEcho = false)
+        public void UpdateComms(Comms commsIfc = null, string commPort = "COM3", string baudRate = "19200", Parity paritySel = Parity.None, int slaveID = 1, bool removeEcho = false)
         {
-            _comms = _commsIfc;
+            _comms = commsIfc;
             _commPort = commPort;
             _baudRate = baudRate;
             _parity = paritySel;
