@@ -12,9 +12,9 @@ public class FileSaver
     /// <summary>
     /// Writes the stream from its current position; a failed write gives an unsuccessful result.
     /// </summary>
-    public async Task<FileSaverResult> SaveAsync(string initialPath, Stream stream, CancellationToken cancellationToken)
+    public async Task<FileSaverResult> SaveAsync(string fileName, Stream stream, CancellationToken cancellationToken)
     {
-        string path = Path.GetFullPath(initialPath);
+        string path = Path.GetFullPath(fileName);
         try
         {
             using var file = File.Create(path);

@@ -175,7 +175,7 @@ public sealed class ConsoleHost
         var page = CurrentPage;
         lines.Add($"== {page?.GetType().Name} {page?.Title}".TrimEnd() + " ==");
         if (page != null) Walk(page, 0, lines);
-        return (IReadOnlyList<string>)lines;
+        return lines;
     });
 
     private void Walk(Element element, int depth, List<string> lines)
