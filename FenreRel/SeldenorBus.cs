@@ -65,7 +65,7 @@ namespace FenreRel
             _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
             SeldenorBusProto msg = new SeldenorBusProto(_comms);
             msg.MessageFormat = Comms.PacketFormat.Modbus;
-            msg.CommandCode = 0x04;
+            msg.CommandCode = (byte)SeldenorBusProto.Commands.ReadConfig;
             msg.DataCode = SeldenorBusProto.SeldenorBusSlidDataCode;
             msg.Data1 = 0x00;
             msg.Data0 = 0x00;
@@ -94,7 +94,7 @@ namespace FenreRel
             _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
             SeldenorBusProto msg = new SeldenorBusProto(_comms);
             msg.MessageFormat = Comms.PacketFormat.Modbus;
-            msg.CommandCode = 0x03;
+            msg.CommandCode = (byte)SeldenorBusProto.Commands.WriteConfig;
             msg.DataCode = SeldenorBusProto.SeldenorBusSlidDataCode;
             msg.Data1 = 0x00;
             msg.Data0 = (byte)_slaveID;
@@ -120,7 +120,7 @@ namespace FenreRel
             _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
             SeldenorBusProto msg = new SeldenorBusProto(_comms);
             msg.MessageFormat = Comms.PacketFormat.Modbus;
-            msg.CommandCode = 0x04;
+            msg.CommandCode = (byte)SeldenorBusProto.Commands.ReadConfig;
             msg.DataCode = SeldenorBusProto.SeldenorBusBaudRateDataCode;
             msg.Data1 = 0x00;
             msg.Data0 = 0x00;
@@ -158,7 +158,7 @@ namespace FenreRel
                 _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
                 SeldenorBusProto msg = new SeldenorBusProto(_comms);
                 msg.MessageFormat = Comms.PacketFormat.Modbus;
-                msg.CommandCode = 0x03;
+                msg.CommandCode = (byte)SeldenorBusProto.Commands.WriteConfig;
                 msg.DataCode = SeldenorBusProto.SeldenorBusBaudRateDataCode;
                 // BitConverter gives the low byte first on little-endian hosts. Data0 therefore
                 // gets the high byte and Data1 the low byte. For example, code 2 gives {0x02,
@@ -190,7 +190,7 @@ namespace FenreRel
             _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
             SeldenorBusProto msg = new SeldenorBusProto(_comms);
             msg.MessageFormat = Comms.PacketFormat.Modbus;
-            msg.CommandCode = 0x04;
+            msg.CommandCode = (byte)SeldenorBusProto.Commands.ReadConfig;
             msg.DataCode = SeldenorBusProto.SeldenorBusParityDataCode;
             msg.Data1 = 0x00;
             msg.Data0 = 0x00;
@@ -223,7 +223,7 @@ namespace FenreRel
                 _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
                 SeldenorBusProto msg = new SeldenorBusProto(_comms);
                 msg.MessageFormat = Comms.PacketFormat.Modbus;
-                msg.CommandCode = 0x03;
+                msg.CommandCode = (byte)SeldenorBusProto.Commands.WriteConfig;
                 msg.DataCode = SeldenorBusProto.SeldenorBusParityDataCode;
                 // The byte order matches SetBaudRate. For example, Even (2) gives Data0 = 0x00 and
                 // Data1 = 0x02.
@@ -256,7 +256,7 @@ namespace FenreRel
             _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
             SeldenorBusProto msg = new SeldenorBusProto(_comms);
             msg.MessageFormat = Comms.PacketFormat.Modbus;
-            msg.CommandCode = 0x04;
+            msg.CommandCode = (byte)SeldenorBusProto.Commands.ReadConfig;
             msg.DataCode = addr;
             msg.Data1 = 0x00;
             msg.Data0 = 0x00;
@@ -282,7 +282,7 @@ namespace FenreRel
             _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
             SeldenorBusProto msg = new SeldenorBusProto(_comms);
             msg.MessageFormat = Comms.PacketFormat.Modbus;
-            msg.CommandCode = 0x03;
+            msg.CommandCode = (byte)SeldenorBusProto.Commands.WriteConfig;
             msg.DataCode = addr;
             // The word is split high byte first. For example, 0x1234 gives Data0 = 0x12 and Data1
             // = 0x34 on a little-endian host.
@@ -312,7 +312,7 @@ namespace FenreRel
             _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
             SeldenorBusProto msg = new SeldenorBusProto(_comms);
             msg.MessageFormat = Comms.PacketFormat.Modbus;
-            msg.CommandCode = 0x03;
+            msg.CommandCode = (byte)SeldenorBusProto.Commands.WriteConfig;
             // Reset shares one data code with ResetDefault. Data1 selects the action: 0x01
             // restarts the device, 0x02 restores the defaults.
             msg.DataCode = SeldenorBusProto.SeldenorBusResetDataCode;
@@ -341,7 +341,7 @@ namespace FenreRel
             _comms.ConfigureCommsWEcho(Comms.TimeoutPolicy.OK_on_CharTimeout, 0, _commPort, Comms.ConnectionType.Serial, 1, int.Parse(_baudRate), new List<int>() { 500 }, _parity, token, "", 0, _removeEcho);
             SeldenorBusProto msg = new SeldenorBusProto(_comms);
             msg.MessageFormat = Comms.PacketFormat.Modbus;
-            msg.CommandCode = 0x03;
+            msg.CommandCode = (byte)SeldenorBusProto.Commands.WriteConfig;
             msg.DataCode = SeldenorBusProto.SeldenorBusResetDataCode;
             msg.Data1 = 0x02;
             msg.Data0 = 0x00;
